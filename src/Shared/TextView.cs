@@ -1,0 +1,176 @@
+using Android.Graphics;
+using Android.Views;
+using Android.Widget;
+
+namespace Shared
+{
+    /// <summary>
+    /// Single-line label that scrolls long text as a marquee by default.
+    /// </summary>
+    public class TextView:View
+    {
+        AndroidTextView currentAndroidTextView
+        {
+            get { return AndroidView as  AndroidTextView; }
+            set { AndroidView = value; }
+        }
+
+        public TextView()
+        {
+            currentAndroidTextView = new AndroidTextView(Application.Activity, this);
+        }
+
+        public float TextSize
+        {
+            get { return currentAndroidTextView.TextSize; }
+            set
+            {
+                // The size is set in sp, but the getter returns Android's TextSize, which is in
+                // pixels, so reading it back gives a different number.
+                currentAndroidTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, value);
+            }
+        }
+
+        public string Text
+        {
+            get { return currentAndroidTextView.Text; }
+            set
+            {
+                // Skips setting the same text again, which would restart layout and the marquee.
+                if (currentAndroidTextView.Text == value)
+                {
+                    return;
+                }
+                currentAndroidTextView.Text = value;
+            }
+        }
+
+        int textID;
+        public int TextID
+        {
+            get { return textID; }
+            set
+            {
+                textID = value;
+                // Looks the text up for the new ID through Language.StringByID.
+                Text = Language.StringByID(TextID);
+            }
+        }
+
+        bool isSelected;
+        public bool IsSelected
+        {
+            get { return isSelected; }
+            set
+            {
+                isSelected = value;
+                if (!IsCanRefresh)
+                {
+                    return;
+                }
+
+                if (isSelected)
+                {
+                    // Falls back to the plain background colour when no image is applied for this
+                    // state.
+                    if (!Background(SelectedImagePath))
+                    {
+                        BackgroundColor = BackgroundColor;
+                    }
+                }
+                else
+                {
+                    if (!Background(UnSelectedImagePath))
+                    {
+                        BackgroundColor = BackgroundColor;
+                    }
+                }
+            }
+        }
+
+        public override void Refresh()
+        {
+            base.Refresh();
+
+            IsSelected = isSelected;
+            
+            currentAndroidTextView.Gravity = GravityFlags.Center;
+        }
+        uint textColor;
+        public uint TextColor
+        {
+            get { return textColor; }
+            set
+            {
+                textColor = value;
+
+                // Splits 0xAARRGGBB. Example: 0xFF102030 gives a=255, r=0x10, g=0x20, b=0x30.
+                byte z = (byte)((textColor / 256 / 256) % 256);
+                byte y = (byte)((textColor / 256) % 256);
+                byte x = (byte)(textColor % 256);
+                byte w = (byte)((textColor / 256 / 256 / 256) % 256);
+
+                currentAndroidTextView.SetTextColor(Android.Graphics.Color.Argb(w, z, y, x));
+            }
+        }
+
+        bool isMoreLines;
+        public bool IsMoreLines
+        {
+            get { return isMoreLines; }
+            set
+            {
+                isMoreLines = value;
+
+                // Turning multi-line on drops single-line mode, which also ends the marquee.
+                currentAndroidTextView.SetSingleLine(!value);
+            }
+        }
+
+        public string SelectedImagePath { get; set; }
+        public string UnSelectedImagePath { get; set; }
+
+
+        private class AndroidTextView : Android.Widget.TextView
+        {
+            private View _view;
+            public AndroidTextView(Android.Content.Context context, View view) : base(context)
+            {
+                _view = view;
+
+                SetTextColor(Color.White);
+                SetPadding(0, 0, 0, 0);
+                TextAlignment = Android.Views.TextAlignment.Center;
+                SetSingleLine(true);
+                SetTextSize(Android.Util.ComplexUnitType.Sp, 10);
+                // The marquee only runs while the view is selected and focused, so IsFocused
+                // always returns true and Selected is set after a 1 s delay.
+                Ellipsize = Android.Text.TextUtils.TruncateAt.Marquee;
+                SetMarqueeRepeatLimit(int.MaxValue);
+                System.Threading.Tasks.Task.Run(() => {
+                    System.Threading.Thread.Sleep(1000);
+                    Application.RunOnMainThread(() => {
+                        Selected = true;
+                    });
+                });
+            }
+            public override bool IsFocused
+            {
+                get { return true; }
+            }
+
+            /// <summary>
+            /// The touch goes to the shared view first; Android's own handling still runs
+            /// afterwards.
+            /// </summary>
+            public override bool OnTouchEvent(MotionEvent e)
+            {
+                if (_view != null)
+                {
+                    _view.TouchEvent(e);
+                }
+                return base.OnTouchEvent(e);
+            }
+        }
+    }
+}
