@@ -11,10 +11,8 @@ using System.Threading;
 using Android.Content.PM;
 using Android.Views.InputMethods;
 using static Android.Content.ClipboardManager;
-using Android.Graphics.Drawables.Shapes;
 using Android.Graphics.Drawables;
 using com.renveto.on;
-using Android.Renderscripts;
 
 namespace Shared
 {

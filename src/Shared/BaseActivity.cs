@@ -59,7 +59,7 @@ namespace Shared
         /// </summary>
         int maxCode = 10000;
         WifiManager.MulticastLock multicasetLock;
-        FrameLayout mainFrameLayout;
+        Android.Widget.FrameLayout mainFrameLayout;
         protected override void OnCreate(Bundle savedInstanceState)
         {
             try
@@ -71,9 +71,9 @@ namespace Shared
                 }
                 // Set before any layout work. SettingsContentObserver.RegisterVolumeChangeReceiver
                 // reads Application.Activity as its context.
-                Application.Activity = this;
+                Shared.Application.Activity = this;
 
-                if (Application.IsPad)//Pad端固定横屏
+                if (Shared.Application.IsPad)//Pad端固定横屏
                 {
                     RequestedOrientation = ScreenOrientation.Landscape;
                 }                
@@ -88,16 +88,16 @@ namespace Shared
                 {
                     WindowManager.DefaultDisplay.GetMetrics(metric);
                 }
-                Application.CurrentWidth = metric.WidthPixels;
+                Shared.Application.CurrentWidth = metric.WidthPixels;
                 // The usable height leaves out TopMargin, because the main frame is pushed down by
                 // that margin inside baseLayout.
-                Application.CurrentHeight = metric.HeightPixels - TopMargin;
-                FrameLayout baseLayout=new FrameLayout(this);
-                mainFrameLayout = new FrameLayout(this) { KeepScreenOn = KeepScreenON };
+                Shared.Application.CurrentHeight = metric.HeightPixels - TopMargin;
+                Android.Widget.FrameLayout baseLayout=new Android.Widget.FrameLayout(this);
+                mainFrameLayout = new Android.Widget.FrameLayout(this) { KeepScreenOn = KeepScreenON };
                 
                 // mainFrameLayout sits inside a plain outer frame. OnGlobalLayout can then move it
                 // with SetY while the outer frame stays fixed.
-                baseLayout.AddView(mainFrameLayout, new FrameLayout.LayoutParams(Application.CurrentWidth, Application.CurrentHeight) { TopMargin = TopMargin });
+                baseLayout.AddView(mainFrameLayout, new Android.Widget.FrameLayout.LayoutParams(Shared.Application.CurrentWidth, Shared.Application.CurrentHeight) { TopMargin = TopMargin });
                 SetContentView(baseLayout);
                 // Every layout pass calls OnGlobalLayout. That is where the soft-keyboard offset
                 // is applied.
@@ -129,7 +129,7 @@ namespace Shared
                 // Needs API 19 or later because ImmersiveSticky is only defined from KitKat.
                 // LightStatusBar needs 23 or later.
                 var visiableFlag = SystemUiFlags.Fullscreen | SystemUiFlags.LayoutFullscreen | SystemUiFlags.LayoutHideNavigation | SystemUiFlags.ImmersiveSticky ;
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 23&& Application.IsStatusBarBlack)
+                if ((int)Android.OS.Build.VERSION.SdkInt >= 23&& Shared.Application.IsStatusBarBlack)
                 {
                     visiableFlag |= SystemUiFlags.LightStatusBar;
                 }
@@ -495,7 +495,7 @@ namespace Shared
             base.OnWindowFocusChanged(hasFocus);
             // Runs once, the first time the window gains focus. Once RootFrameLayout is set, this
             // is skipped.
-            if (hasFocus && Application.RootFrameLayout == null)
+            if (hasFocus && Shared.Application.RootFrameLayout == null)
             {
                 initImages(() =>
                 {
@@ -503,7 +503,7 @@ namespace Shared
                     // refresh back to the main thread.
                     mainFrameLayout.Post(() =>
                      {
-                         Application.RootFrameLayout = mainFrameLayout;
+                         Shared.Application.RootFrameLayout = mainFrameLayout;
                          RefreshUIAction?.Invoke(this);
                      });
                 });
@@ -613,7 +613,7 @@ namespace Shared
         void writeFiles(string path)
         {
             // Builds the same folder tree under RootPath before any file in it is written.
-            Directory.CreateDirectory(System.IO.Path.Combine(Application.RootPath, path));
+            Directory.CreateDirectory(System.IO.Path.Combine(Shared.Application.RootPath, path));
             string[] assetsFiles;
             if (string.IsNullOrEmpty(path))
             {

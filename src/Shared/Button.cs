@@ -5,7 +5,6 @@ using Android.Util;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Text;
-using Android.Graphics.Drawables.Shapes;
 
 namespace Shared
 {

@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Shared.Dialog.Pop;
 
 namespace Shared
 {

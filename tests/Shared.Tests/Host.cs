@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using Android.App;
+using Android.OS;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Shared.Tests
+{
+    /// <summary>
+    /// The example's app, started once on a main thread of its own; every test runs its body there
+    /// through Run, so the host pumps on the thread that launched the activity.
+    /// </summary>
+    static class Host
+    {
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        public static int CreateActions;
+        public static int RefreshActions;
+        public static string Folder;
+        public static TestActivity Activity;
+
+        public class TestActivity : Example.MainActivity
+        {
+            protected override void OnCreate(Bundle savedInstanceState)
+            {
+                base.OnCreate(savedInstanceState);
+                var refresh = RefreshUIAction;
+                RefreshUIAction = activity =>
+                {
+                    RefreshActions++;
+                    refresh(activity);
+                };
+            }
+        }
+
+        static readonly Lazy<bool> started = new Lazy<bool>(() =>
+        {
+            new Thread(() =>
+            {
+                foreach (var action in work.GetConsumingEnumerable())
+                {
+                    action();
+                }
+            }) { IsBackground = true, Name = "main" }.Start();
+            run(() =>
+            {
+                Folder = Path.Combine(Path.GetTempPath(), "shared-tests-" + Guid.NewGuid().ToString("N"));
+                Example.Program.SetUpDevice(Folder);
+                ActivityThread.VersionCode = 3;
+                BaseActivity.TopMargin = 48;
+                BaseActivity.OnCreateActoin = (activity, application) => CreateActions++;
+                Activity = (TestActivity)ActivityThread.Launch(typeof(TestActivity));
+                ActivityThread.PumpUntil(() => Application.MainPage != null && Application.MainPage.ChildrenCount >= 3);
+            });
+            return true;
+        });
+
+        /// <summary>Runs the body on the main thread and waits for it.</summary>
+        public static void Run(Action body)
+        {
+            _ = started.Value;
+            run(body);
+        }
+
+        static void run(Action body)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try
+                    {
+                        body();
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
+        /// <summary>Puts the view on the page, lays it out, and takes it away after the test.</summary>
+        public static T Show<T>(T view) where T : View
+        {
+            Application.MainPage.AddChidren(view);
+            ActivityThread.Pump();
+            return view;
+        }
+
+        /// <summary>Where the view's point (x, y) is on the screen.</summary>
+        public static (float X, float Y) OnScreen(Android.Views.View view, float x, float y)
+        {
+            int[] location = new int[2];
+            view.GetLocationOnScreen(location);
+            return (location[0] + x, location[1] + y);
+        }
+    }
+}
