@@ -216,7 +216,6 @@ namespace Android.App
                 post(() => launch(intent.ComponentType, intent, caller, requestCode));
                 return;
             }
-            lock (StartedIntents) StartedIntents.Add(intent);
             if (intent.Component != null)
             {
                 lock (InstalledPackages)
@@ -229,6 +228,7 @@ namespace Android.App
                     if (!InstalledPackages.Any(p => p.Actions.Contains(intent.Action)))
                         throw new ActivityNotFoundException("No Activity found to handle " + intent.Action);
             }
+            lock (StartedIntents) StartedIntents.Add(intent);
             if (requestCode < 0) return;
             lock (answers)
             {

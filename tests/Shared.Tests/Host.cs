@@ -21,6 +21,7 @@ namespace Shared.Tests
         public static int CreateActions;
         public static int RefreshActions;
         public static string Folder;
+        public static string MusicFile;
         public static TestActivity Activity;
 
         public class TestActivity : Example.MainActivity
@@ -52,8 +53,17 @@ namespace Shared.Tests
                 Example.Program.SetUpDevice(Folder);
                 ActivityThread.VersionCode = 3;
                 BaseActivity.TopMargin = 48;
+                MusicFile = Path.Combine(Folder, "song.mp3");
+                File.WriteAllBytes(MusicFile, new byte[] { 1, 2, 3, 4, 5 });
+                var tracks = new object[501][];
+                for (int i = 0; i < tracks.Length; i++)
+                {
+                    tracks[i] = new object[] { (i + 1).ToString(), "<Song&" + i + ">", "Artist>", "<Album", "1", MusicFile, "5", "1000" };
+                }
+                ActivityThread.RegisterRows(Android.Provider.MediaStore.Audio.Media.ExternalContentUri.ToString(), new[] { "_id", "title", "artist", "album", "album_id", "_data", "_size", "duration" }, tracks);
                 BaseActivity.OnCreateActoin = (activity, application) => CreateActions++;
                 Activity = (TestActivity)ActivityThread.Launch(typeof(TestActivity));
+                BaseActivity.OnCreateActoin = null;
                 ActivityThread.PumpUntil(() => Application.MainPage != null && Application.MainPage.ChildrenCount >= 3);
             });
             return true;
@@ -92,6 +102,16 @@ namespace Shared.Tests
             {
                 ExceptionDispatchInfo.Capture(error).Throw();
             }
+        }
+
+        /// <summary>Starts the web server's service again if a test stopped it.</summary>
+        public static void StartServer()
+        {
+            if (!ActivityThread.IsServiceRunning(typeof(Other.MusicService)))
+            {
+                Activity.StartService(new Android.Content.Intent(Activity, typeof(Other.MusicService)));
+            }
+            ActivityThread.Pump();
         }
 
         /// <summary>Puts the view on the page, lays it out, and takes it away after the test.</summary>
