@@ -16,7 +16,7 @@ namespace Shared
     {
         public Action<View, FocusEventArgs> FoucsChanged;
         /// <summary>
-        /// Holds the most recently constructed EditText. Every new instance overwrites it.
+        /// Holds the most recently constructed or focused EditText.
         /// </summary>
         public static EditText Instance;
         private AndroidEditText currentAndroidEditText
@@ -54,6 +54,10 @@ namespace Shared
 
         private void CurrentAndroidEditText_FocusChange(object sender, Android.Views.View.FocusChangeEventArgs e)
         {
+            if (e.HasFocus)
+            {
+                Instance = this;
+            }
             FoucsChanged?.Invoke(this, new FocusEventArgs { Focus = e.HasFocus });
         }
 

@@ -421,7 +421,7 @@ namespace Shared
             currentAndroidEditText.SetSelection(currentAndroidEditText.Text.Length);
         }
 
-        class AndroidEditText : EditText
+        class AndroidEditText : Android.Widget.EditText
         {
             EditTextView editText;
             public static int Bottom;
