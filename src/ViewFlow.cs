@@ -10,7 +10,7 @@ using Shared;
 /// Horizontal pager whose pages sit side by side, one view width apart. Page n sits at ScrollX = n
 /// * screenWidth, which is what every snap computes toward.
 /// </summary>
-public class ViewFlow: FrameLayout
+public class ViewFlow: Android.Widget.FrameLayout
 {
 	private int position;
 
@@ -437,7 +437,7 @@ public class ViewFlow: FrameLayout
 		{
 			return;
 		}
-		View newView = this.GetChildAt(position);
+		Android.Views.View newView = this.GetChildAt(position);
 		this.position = position;
 		this.setVisibleView(this.position, true);
         this.RequestLayout();
@@ -573,6 +573,6 @@ public class ViewFlow: FrameLayout
     /// </summary>
     public interface ViewSwitchListener
 	{
-		void onSwitched(View view, int position);
+		void onSwitched(Android.Views.View view, int position);
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using Android.Animation;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -21,10 +20,10 @@ namespace Shared
         {
             // Layers: the scroll view holds a frame that holds realViewGroup, where the rows go.
             viewGroup = new AndroidScrolView11(Application.Activity, this);
-            FrameLayout baseFrameLayout = new FrameLayout(Shared.Application.Activity);
+            Android.Widget.FrameLayout baseFrameLayout = new Android.Widget.FrameLayout(Shared.Application.Activity);
             viewGroup.AddView(baseFrameLayout);
 
-            realViewGroup = new FrameLayout(Shared.Application.Activity);
+            realViewGroup = new Android.Widget.FrameLayout(Shared.Application.Activity);
 
             baseFrameLayout.AddView(realViewGroup);
         }

@@ -247,9 +247,7 @@ namespace Shared
             {
                 return;
             }
-            // The dot is removed here before RemoveFromParent, which may call Remove and remove a
-            // second dot.
-            androidLinearLayout.RemoveViewAt(index);
+            // RemoveFromParent calls Remove, which removes the page's dot.
             GetChildren(index)?.RemoveFromParent();
         }
 

@@ -49,7 +49,7 @@ namespace Shared
         int subViewWidth = 100;
         public SwipeLayout()
         {
-            viewGroup = new FrameLayout(Application.Activity);
+            viewGroup = new Android.Widget.FrameLayout(Application.Activity);
             androidSwipeLayout = new AndroidSwipeLayout(Application.Activity, this);
             realViewGroup = androidSwipeLayout;
 
@@ -71,10 +71,10 @@ namespace Shared
             // The order in which views are added is the drawing order: button strips first, then
             // the sliding content above them, then the 1 dp divider pinned to the bottom on top of
             // everything.
-            viewGroup.AddView(leftLinarLayout, new FrameLayout.LayoutParams(FrameLayout.LayoutParams.WrapContent, FrameLayout.LayoutParams.MatchParent));
-            viewGroup.AddView(rightLinarLayout, new FrameLayout.LayoutParams(FrameLayout.LayoutParams.WrapContent, FrameLayout.LayoutParams.MatchParent));
-            viewGroup.AddView(androidSwipeLayout, new FrameLayout.LayoutParams(FrameLayout.LayoutParams.MatchParent, FrameLayout.LayoutParams.MatchParent));
-            viewGroup.AddView(lineLinearLayout, new FrameLayout.LayoutParams(FrameLayout.LayoutParams.MatchParent, DensityUtil.Dip2Px(1), GravityFlags.Bottom));
+            viewGroup.AddView(leftLinarLayout, new Android.Widget.FrameLayout.LayoutParams(Android.Widget.FrameLayout.LayoutParams.WrapContent, Android.Widget.FrameLayout.LayoutParams.MatchParent));
+            viewGroup.AddView(rightLinarLayout, new Android.Widget.FrameLayout.LayoutParams(Android.Widget.FrameLayout.LayoutParams.WrapContent, Android.Widget.FrameLayout.LayoutParams.MatchParent));
+            viewGroup.AddView(androidSwipeLayout, new Android.Widget.FrameLayout.LayoutParams(Android.Widget.FrameLayout.LayoutParams.MatchParent, Android.Widget.FrameLayout.LayoutParams.MatchParent));
+            viewGroup.AddView(lineLinearLayout, new Android.Widget.FrameLayout.LayoutParams(Android.Widget.FrameLayout.LayoutParams.MatchParent, DensityUtil.Dip2Px(1), GravityFlags.Bottom));
         }
 
         public override int Width
@@ -124,7 +124,7 @@ namespace Shared
             if (leftLinarLayout.ChildCount == 0)
                 return;
 
-            var lp = (FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
+            var lp = (Android.Widget.FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
             // Shifts the content right by the full strip width, so each button adds 100 dp of
             // travel.
             lp.LeftMargin = leftLinarLayout.LayoutParameters.Width;
@@ -142,7 +142,7 @@ namespace Shared
 
         void hideLeftMenu()
         {
-            var lp = (FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
+            var lp = (Android.Widget.FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
             lp.LeftMargin = 0;
             androidSwipeLayout.LayoutParameters = lp;
             leftLinarLayout.Alpha = 0;
@@ -157,7 +157,7 @@ namespace Shared
             if (rightLinarLayout.ChildCount == 0)
                 return;
 
-            var lp = (FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
+            var lp = (Android.Widget.FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
             lp.LeftMargin = -rightLinarLayout.LayoutParameters.Width;
             androidSwipeLayout.LayoutParameters = lp;
             rightLinarLayout.Alpha = 1;
@@ -176,7 +176,7 @@ namespace Shared
         }
         void hideRightMenu()
         {
-            var lp = (FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
+            var lp = (Android.Widget.FrameLayout.LayoutParams)androidSwipeLayout.LayoutParameters;
             lp.LeftMargin = 0;
             androidSwipeLayout.LayoutParameters = lp;
             rightLinarLayout.Alpha = 0;
@@ -198,7 +198,7 @@ namespace Shared
         {
             rightLinarLayout.AddView(view.AndroidView, new Android.Views.ViewGroup.LayoutParams(DensityUtil.Dip2Px(subViewWidth), androidSwipeLayout.LayoutParameters.Height));
             rightLinarLayout.LayoutParameters.Width = rightLinarLayout.ChildCount * DensityUtil.Dip2Px(subViewWidth);
-            ((FrameLayout.LayoutParams)rightLinarLayout.LayoutParameters).LeftMargin = androidSwipeLayout.LayoutParameters.Width - rightLinarLayout.LayoutParameters.Width;
+            ((Android.Widget.FrameLayout.LayoutParams)rightLinarLayout.LayoutParameters).LeftMargin = androidSwipeLayout.LayoutParameters.Width - rightLinarLayout.LayoutParameters.Width;
             view.Parent = this;
             view.Width = DensityUtil.Dip2Px(subViewWidth);
             view.Height = androidSwipeLayout.LayoutParameters.Height;
@@ -208,7 +208,7 @@ namespace Shared
         /// Content layer that turns horizontal flings into menu opens. It also forwards ordinary
         /// touches to the owning SwipeLayout.
         /// </summary>
-        internal class AndroidSwipeLayout : FrameLayout, GestureDetector.IOnGestureListener
+        internal class AndroidSwipeLayout : Android.Widget.FrameLayout, GestureDetector.IOnGestureListener
         {
             private bool isFling;
             private GestureDetector mGesture;
@@ -227,7 +227,7 @@ namespace Shared
             {
                 // Once a gesture has been recognised as a fling, the rest of its events are not
                 // passed on as normal touches.
-                if (this.IsLive() && !isFling)
+                if (Shared.AndroidView.IsLive(this) && !isFling)
                 {
                     swipeLayout.TouchEvent(e);
                 }
@@ -236,7 +236,7 @@ namespace Shared
             }
             public override bool OnInterceptTouchEvent(MotionEvent ev)
             {
-                if (!this.IsLive())
+                if (!Shared.AndroidView.IsLive(this))
                 {
                     return false;
                 }

@@ -56,7 +56,7 @@ namespace Shared
             {
                 Alpha = 1,
             };
-            mainLinarLayout = new FrameLayout(Application.Activity)
+            mainLinarLayout = new Android.Widget.FrameLayout(Application.Activity)
             {
                 Alpha = 1
             };
@@ -158,7 +158,7 @@ namespace Shared
         }
 
         private LinearLayout leftLinarLayout;
-        private FrameLayout mainLinarLayout;
+        private Android.Widget.FrameLayout mainLinarLayout;
         private AndroidDrawerLayout androidDrawerLayout;
 
         #endregion

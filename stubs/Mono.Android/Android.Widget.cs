@@ -193,19 +193,15 @@ namespace Android.Widget
 
         float along(MotionEvent e) => vertical ? e.GetY() : e.GetX();
 
-        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        /// <summary>As Android does, the child's size along the scroll axis is its own content's, whatever its layout parameters say.</summary>
+        protected override void MeasureChildWithMargins(View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
         {
+            var lp = child.LayoutParameters;
             int unspecified = MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
-            for (int i = 0; i < ChildCount; i++)
-            {
-                var child = GetChildAt(i);
-                var lp = child.LayoutParameters;
-                if (vertical)
-                    child.Measure(GetChildMeasureSpec(widthMeasureSpec, PaddingLeft + PaddingRight, lp.Width), lp.Height >= 0 ? MeasureSpec.MakeMeasureSpec(lp.Height, MeasureSpecMode.Exactly) : unspecified);
-                else
-                    child.Measure(lp.Width >= 0 ? MeasureSpec.MakeMeasureSpec(lp.Width, MeasureSpecMode.Exactly) : unspecified, GetChildMeasureSpec(heightMeasureSpec, PaddingTop + PaddingBottom, lp.Height));
-            }
-            SetMeasuredDimension(GetDefaultSize(SuggestedMinimumWidth, widthMeasureSpec), GetDefaultSize(SuggestedMinimumHeight, heightMeasureSpec));
+            if (vertical)
+                child.Measure(GetChildMeasureSpec(parentWidthMeasureSpec, PaddingLeft + PaddingRight + widthUsed, lp.Width), unspecified);
+            else
+                child.Measure(unspecified, GetChildMeasureSpec(parentHeightMeasureSpec, PaddingTop + PaddingBottom + heightUsed, lp.Height));
         }
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
