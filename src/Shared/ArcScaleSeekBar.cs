@@ -1,7 +1,7 @@
 using System;
 using Android.Graphics;
 
-using AndroidView = Com.Renveto.Widget.RENVETOArcScaleSeekBar;
+using NativeSeekBar = Com.Renveto.Widget.RENVETOArcScaleSeekBar;
 using Com.Renveto.Widget;
 using AndroidApp = Android.App.Application;
 
@@ -19,7 +19,7 @@ namespace Shared
 
         public ArcScaleSeekBar()
         {
-            mRENVETOArcScaleSeekBar = new AndroidView(Application.Activity);
+            mRENVETOArcScaleSeekBar = new NativeSeekBar(Application.Activity);
 
             mOnProgressChangeListener = new OnProgressChangeListener(this);
             mRENVETOArcScaleSeekBar.SetOnProgressChangeListener(mOnProgressChangeListener);
@@ -73,10 +73,10 @@ namespace Shared
 
         private OnProgressChangeListener mOnProgressChangeListener;
 
-        private AndroidView mRENVETOArcScaleSeekBar { get { return AndroidView as AndroidView; } set { AndroidView = value; } }
+        private NativeSeekBar mRENVETOArcScaleSeekBar { get { return AndroidView as NativeSeekBar; } set { AndroidView = value; } }
 
 
-        public class OnProgressChangeListener : Java.Lang.Object, AndroidView.IOnProgressChangeListener
+        public class OnProgressChangeListener : Java.Lang.Object, NativeSeekBar.IOnProgressChangeListener
         {
             ArcScaleSeekBar _ArcScaleSeekBar;
             public OnProgressChangeListener(ArcScaleSeekBar view)
@@ -84,7 +84,7 @@ namespace Shared
                 _ArcScaleSeekBar = view;
             }
 
-            public void OnProgressChanged(AndroidView p0, int p1, bool p2)
+            public void OnProgressChanged(NativeSeekBar p0, int p1, bool p2)
             {
                 // Change events that fall inside the delay window are dropped, and the stop
                 // handler below still delivers the final value.
@@ -93,12 +93,12 @@ namespace Shared
                 _ArcScaleSeekBar.OnProgressChangedEvent?.Invoke(this, p0.Progress);
             }
 
-            public void OnStartTrackingTouch(AndroidView p0)
+            public void OnStartTrackingTouch(NativeSeekBar p0)
             {
                 _ArcScaleSeekBar.OnStartTrackingTouchEvent?.Invoke(this, true);
             }
 
-            public void OnStopTrackingTouch(AndroidView p0)
+            public void OnStopTrackingTouch(NativeSeekBar p0)
             {
                 // Raised without the delay check, so the last position always reaches handlers
                 // when the touch ends.

@@ -1,7 +1,7 @@
 using System;
 using Android.Graphics;
 
-using AndroidView = Com.Renveto.Widget.RENVETORollCurtainSeekBar;
+using NativeSeekBar = Com.Renveto.Widget.RENVETORollCurtainSeekBar;
 using Com.Renveto.Widget;
 using AndroidApp = Android.App.Application;
 
@@ -19,7 +19,7 @@ namespace Shared
 
         public CurtainRollSeekBar()
         {
-            mRENVETORollCurtainSeekBar = new AndroidView(Application.Activity);
+            mRENVETORollCurtainSeekBar = new NativeSeekBar(Application.Activity);
 
             mOnProgressChangeListener = new OnProgressChangeListener(this);
             mRENVETORollCurtainSeekBar.SetOnProgressChangeListener(mOnProgressChangeListener);
@@ -53,10 +53,10 @@ namespace Shared
 
         private OnProgressChangeListener mOnProgressChangeListener;
 
-        private AndroidView mRENVETORollCurtainSeekBar { get { return AndroidView as AndroidView; } set { AndroidView = value; } }
+        private NativeSeekBar mRENVETORollCurtainSeekBar { get { return AndroidView as NativeSeekBar; } set { AndroidView = value; } }
 
 
-        public class OnProgressChangeListener : Java.Lang.Object, AndroidView.IOnProgressChangeListener
+        public class OnProgressChangeListener : Java.Lang.Object, NativeSeekBar.IOnProgressChangeListener
         {
             CurtainRollSeekBar _CurtainRollSeekBar;
             public OnProgressChangeListener(CurtainRollSeekBar view)
@@ -64,18 +64,18 @@ namespace Shared
                 _CurtainRollSeekBar = view;
             }
 
-            public void OnProgressChanged(AndroidView p0, int p1, bool p2)
+            public void OnProgressChanged(NativeSeekBar p0, int p1, bool p2)
             {
                 // Passes the widget's current Progress and ignores the p1 argument.
                 _CurtainRollSeekBar.OnProgressChangedEvent?.Invoke(this, p0.Progress);
             }
 
-            public void OnStartTrackingTouch(AndroidView p0)
+            public void OnStartTrackingTouch(NativeSeekBar p0)
             {
                 _CurtainRollSeekBar.OnStartTrackingTouchEvent?.Invoke(this, true);
             }
 
-            public void OnStopTrackingTouch(AndroidView p0)
+            public void OnStopTrackingTouch(NativeSeekBar p0)
             {
                 // Stopping a drag raises a change event and then a stop event, both carrying the
                 // same final progress.

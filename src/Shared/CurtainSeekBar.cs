@@ -1,7 +1,7 @@
 using System;
 using Android.Graphics;
 
-using AndroidView = Com.Renveto.Widget.HDLOACCurtainSeekBar;
+using NativeSeekBar = Com.Renveto.Widget.HDLOACCurtainSeekBar;
 using Com.Renveto.Widget;
 using AndroidApp = Android.App.Application;
 
@@ -19,7 +19,7 @@ namespace Shared
 
         public CurtainSeekBar()
         {
-            mHDLOACCurtainSeekBar = new AndroidView(Application.Activity);
+            mHDLOACCurtainSeekBar = new NativeSeekBar(Application.Activity);
 
             mOnProgressChangeListener = new OnProgressChangeListener(this);
             mHDLOACCurtainSeekBar.SetOnProgressChangeListener(mOnProgressChangeListener);
@@ -55,29 +55,29 @@ namespace Shared
         /// The native widget is stored as the base AndroidView, so this getter returns null if that
         /// view is ever replaced with another type.
         /// </summary>
-        private AndroidView mHDLOACCurtainSeekBar { get { return AndroidView as AndroidView; } set { AndroidView = value; } }
+        private NativeSeekBar mHDLOACCurtainSeekBar { get { return AndroidView as NativeSeekBar; } set { AndroidView = value; } }
 
 
-        public class OnProgressChangeListener : Java.Lang.Object, AndroidView.IOnProgressChangeListener
+        public class OnProgressChangeListener : Java.Lang.Object, NativeSeekBar.IOnProgressChangeListener
         {
             CurtainSeekBar _CurtainSeekBar;
             public OnProgressChangeListener(CurtainSeekBar view)
             {
                 _CurtainSeekBar = view;
             }
-            public void OnProgressChanged(AndroidView p0, int p1, bool p2)
+            public void OnProgressChanged(NativeSeekBar p0, int p1, bool p2)
             {
                 // Reports p0.Progress instead of p1, so the reported value is whatever the widget
                 // holds after the change.
                 _CurtainSeekBar.OnProgressChangedEvent?.Invoke(this, p0.Progress);
             }
 
-            public void OnStartTrackingTouch(AndroidView p0)
+            public void OnStartTrackingTouch(NativeSeekBar p0)
             {
                 _CurtainSeekBar.OnStartTrackingTouchEvent?.Invoke(this, true);
             }
 
-            public void OnStopTrackingTouch(AndroidView p0)
+            public void OnStopTrackingTouch(NativeSeekBar p0)
             {
                 // Raises a final change event before the stop event, so the last value is reported
                 // even if the drag ended without a change callback.

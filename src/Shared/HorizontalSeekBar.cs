@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Graphics.Drawables;
 using Android.Support.V4.Widget;
 using Android.Views;
-using Android.Animation;
 using static Android.Views.ViewGroup;
 
 namespace Shared

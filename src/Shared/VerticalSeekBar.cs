@@ -6,7 +6,6 @@ using Android.Views.Animations;
 using Android.Widget;
 using Android.Graphics;
 using Android.Media;
-using Android.Webkit;
 using Java.Net;
 using Android.Graphics.Drawables;
 using Android.Text;

@@ -38,10 +38,10 @@ namespace Shared
         }
 
         public string ProgressBarUnitSring { set => mRENVETOWaveSeekBar.SetProgressBarUnitSring(value); }
-        public new int MaxValue { set => mRENVETOWaveSeekBar.SetMaxValue(value); }
-        public new int MinValue { set => mRENVETOWaveSeekBar.SetMinValue(value); }
+        public int MaxValue { set => mRENVETOWaveSeekBar.SetMaxValue(value); }
+        public int MinValue { set => mRENVETOWaveSeekBar.SetMinValue(value); }
 
-        public new int Progress
+        public int Progress
         {
             get => mRENVETOWaveSeekBar.Progress;
             set => mRENVETOWaveSeekBar.Progress = value;

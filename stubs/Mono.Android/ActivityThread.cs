@@ -398,14 +398,19 @@ namespace Android.App
 
         // Input.
 
-        /// <summary>A touch at screen coordinates, handed to the top activity; eventTime defaults to now.</summary>
+        /// <summary>
+        /// A touch at screen coordinates, handed to the top activity, then the layout pass of its
+        /// frame; eventTime defaults to now.
+        /// </summary>
         public static bool Touch(MotionEventActions action, float x, float y, long eventTime = -1)
         {
             var activity = TopActivity;
             if (activity == null) return false;
             long time = eventTime >= 0 ? eventTime : SystemClock.UptimeMillis();
             if (action == MotionEventActions.Down) touchDownTime = time;
-            return activity.DispatchTouchEvent(MotionEvent.Obtain(touchDownTime, time, action, x, y, 0));
+            bool handled = activity.DispatchTouchEvent(MotionEvent.Obtain(touchDownTime, time, action, x, y, 0));
+            layoutPass();
+            return handled;
         }
 
         public static void Tap(float x, float y)
