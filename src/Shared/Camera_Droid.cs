@@ -146,7 +146,7 @@ namespace Shared
                 }
 
                 var matrix = new Matrix();
-                matrix.PostScale((Application.GetRealWidth(640) * 1.0f) / width, Application.GetRealHeight(360) * 1.0f / height);
+                matrix.PostScale((Shared.Application.GetRealWidth(640) * 1.0f) / width, Shared.Application.GetRealHeight(360) * 1.0f / height);
 
                 bitmap = Bitmap.CreateBitmap(bitmap, (int)left, (int)top, (int)width, (int)height, matrix, true);
 

@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Util;
 using Android.Widget;
 using Android.Graphics;
-using Android.Gestures;
 
 namespace Shared
 {

@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Util;
 using Android.Widget;
 using Android.Graphics;
-using Android.Gestures;
 using Java.Lang;
 using Java.Util;
 using Java.IO;
@@ -98,7 +97,7 @@ namespace Shared
                 return base.OnTouchEvent(e);
             }
 
-            public override ViewGroup.LayoutParams LayoutParameters
+            public override Android.Views.ViewGroup.LayoutParams LayoutParameters
             {
                 get
                 {

@@ -166,7 +166,8 @@ namespace Android.Graphics
 
         public static Bitmap CreateBitmap(int width, int height, Config config)
         {
-            return new Bitmap(new SKBitmap(new SKImageInfo(width, height, SKColorType.Bgra8888, SKAlphaType.Premul)));
+            var info = config == Config.Rgb565 ? new SKImageInfo(width, height, SKColorType.Rgb565, SKAlphaType.Opaque) : new SKImageInfo(width, height, SKColorType.Bgra8888, SKAlphaType.Premul);
+            return new Bitmap(new SKBitmap(info));
         }
 
         /// <summary>The part of the source at (x, y, width, height), transformed by the matrix.</summary>
@@ -194,6 +195,7 @@ namespace Android.Graphics
 
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
+            if (quality < 0 || quality > 100) throw new ArgumentException("quality must be 0..100");
             using (var image = SKImage.FromBitmap(Sk))
             using (var data = image.Encode(format.Format, quality))
             {

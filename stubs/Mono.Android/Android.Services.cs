@@ -35,6 +35,7 @@ namespace Android.Net
         readonly string uri;
         Uri(string uri) { this.uri = uri; }
         public static Uri Parse(string uriString) => new Uri(uriString);
+        public string Path => global::System.Uri.TryCreate(uri, global::System.UriKind.Absolute, out var parsed) ? global::System.Uri.UnescapeDataString(parsed.AbsolutePath) : null;
         public override string ToString() => uri;
         public override bool Equals(object obj) => obj is Uri other && other.uri == uri;
         public override int GetHashCode() => uri.GetHashCode();

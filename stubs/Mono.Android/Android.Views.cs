@@ -136,12 +136,13 @@ namespace Android.Views
 
         public View(Context context) { Context = context; }
         public View(Context context, Android.Util.IAttributeSet attrs) : this(context) { }
+        protected View(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Context Context { get; }
         public Android.Content.Res.Resources Resources => Context.Resources;
         public IViewParent Parent => parent;
 
-        public ViewGroup.LayoutParams LayoutParameters
+        public virtual ViewGroup.LayoutParams LayoutParameters
         {
             get => layoutParameters;
             set { layoutParameters = value; RequestLayout(); }
@@ -181,7 +182,7 @@ namespace Android.Views
         public StatusBarVisibility SystemUiVisibility { get; set; }
         public int HorizontalFadingEdgeLength => 0;
 
-        public Drawable Background
+        public virtual Drawable Background
         {
             get => background;
             set { background = value; Invalidate(); }
@@ -511,6 +512,7 @@ namespace Android.Views
         View touchTarget;
 
         protected ViewGroup(Context context) : base(context) { }
+        protected ViewGroup(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
         protected ViewGroup(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
 
         IViewParent IViewParent.Parent => Parent;

@@ -24,6 +24,7 @@ namespace Android.Widget
     {
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context) { }
+        protected FrameLayout(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
@@ -438,6 +439,46 @@ namespace Android.Widget
     public class SeekBar : AbsSeekBar
     {
         public SeekBar(Context context) : base(context) { }
+    }
+
+    /// <summary>Shows today until a date is picked.</summary>
+    public class DatePicker : FrameLayout
+    {
+        public DatePicker(Context context) : base(context)
+        {
+            var today = DateTime.Today;
+            UpdateDate(today.Year, today.Month - 1, today.Day);
+        }
+
+        public int Year { get; private set; }
+        /// <summary>From 0 for January.</summary>
+        public int Month { get; private set; }
+        public int DayOfMonth { get; private set; }
+
+        public void UpdateDate(int year, int month, int dayOfMonth)
+        {
+            Year = year;
+            Month = month;
+            DayOfMonth = dayOfMonth;
+        }
+    }
+
+    /// <summary>Shows the time now until another is set or picked.</summary>
+    public class TimePicker : FrameLayout
+    {
+        public TimePicker(Context context) : base(context)
+        {
+            var now = DateTime.Now;
+            CurrentHour = new Java.Lang.Integer(now.Hour);
+            CurrentMinute = new Java.Lang.Integer(now.Minute);
+        }
+        public TimePicker(Context context, IAttributeSet attrs) : this(context) { }
+        public TimePicker(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
+        protected TimePicker(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        /// <summary>From 0 to 23.</summary>
+        public Java.Lang.Integer CurrentHour { get; set; }
+        public Java.Lang.Integer CurrentMinute { get; set; }
     }
 
     /// <summary>Showing keeps the text and length in ActivityThread.ToastText and ToastLength.</summary>
