@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -97,6 +98,31 @@ namespace Java.Util
         public Java.Lang.Object Remove(Java.Lang.Object key) { lock (map) { map.Remove(key, out var old); return old; } }
     }
 
+    public interface IEnumeration : Android.Runtime.IJavaObject
+    {
+        bool HasMoreElements { get; }
+        Java.Lang.Object NextElement();
+    }
+
+    internal sealed class Enumeration : Java.Lang.Object, IEnumeration
+    {
+        readonly IEnumerator<Java.Lang.Object> items;
+        bool hasMore;
+        internal Enumeration(IEnumerable<Java.Lang.Object> items)
+        {
+            this.items = items.GetEnumerator();
+            hasMore = this.items.MoveNext();
+        }
+        public bool HasMoreElements => hasMore;
+        public Java.Lang.Object NextElement()
+        {
+            if (!hasMore) throw new InvalidOperationException("NoSuchElementException");
+            var item = items.Current;
+            hasMore = items.MoveNext();
+            return item;
+        }
+    }
+
     public class Locale : Java.Lang.Object
     {
         /// <summary>The device's locale; the host sets it.</summary>
@@ -152,12 +178,27 @@ namespace Java.IO
             return true;
         }
         public string AbsolutePath => System.IO.Path.GetFullPath(path);
+        /// <summary>The absolute path with symbolic links followed, as Java gives it.</summary>
         public string CanonicalPath
         {
             get
             {
-                var full = System.IO.Path.GetFullPath(path);
-                return full.Length > 1 ? full.TrimEnd('/') : full;
+                string canonical = "/";
+                var parts = new Queue<string>(System.IO.Path.GetFullPath(path).Split('/', StringSplitOptions.RemoveEmptyEntries));
+                for (int links = 0; parts.Count > 0;)
+                {
+                    string next = System.IO.Path.Combine(canonical, parts.Dequeue());
+                    string target = new FileInfo(next).LinkTarget;
+                    if (target == null || ++links > 40)
+                    {
+                        canonical = next;
+                        continue;
+                    }
+                    var rest = System.IO.Path.GetFullPath(target, canonical).Split('/', StringSplitOptions.RemoveEmptyEntries).Concat(parts).ToList();
+                    parts = new Queue<string>(rest);
+                    canonical = "/";
+                }
+                return canonical;
             }
         }
     }
@@ -295,6 +336,47 @@ namespace Java.Net
         internal InetAddress(IPAddress address) { Address = address; }
         public string HostAddress => Address.ToString();
         public bool IsLoopbackAddress => IPAddress.IsLoopback(Address);
+        internal static InetAddress Of(IPAddress address) =>
+            address.AddressFamily == AddressFamily.InterNetwork ? new Inet4Address(address) : new Inet6Address(address);
+    }
+
+    public sealed class InterfaceAddress : Java.Lang.Object
+    {
+        internal InterfaceAddress(InetAddress address, InetAddress broadcast)
+        {
+            Address = address;
+            Broadcast = broadcast;
+        }
+        public InetAddress Address { get; }
+        /// <summary>Null for an IPv6 address.</summary>
+        public InetAddress Broadcast { get; }
+    }
+
+    /// <summary>The machine's own network interfaces.</summary>
+    public sealed class NetworkInterface : Java.Lang.Object
+    {
+        readonly System.Net.NetworkInformation.NetworkInterface nic;
+        NetworkInterface(System.Net.NetworkInformation.NetworkInterface nic) { this.nic = nic; }
+
+        public static Java.Util.IEnumeration NetworkInterfaces =>
+            new Java.Util.Enumeration(System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().Select(n => (Java.Lang.Object)new NetworkInterface(n)));
+
+        public string Name => nic.Name;
+
+        public Java.Util.IEnumeration InetAddresses =>
+            new Java.Util.Enumeration(nic.GetIPProperties().UnicastAddresses.Select(a => (Java.Lang.Object)InetAddress.Of(a.Address)));
+
+        public IList<InterfaceAddress> InterfaceAddresses => nic.GetIPProperties().UnicastAddresses.Select(a =>
+        {
+            InetAddress broadcast = null;
+            if (a.Address.AddressFamily == AddressFamily.InterNetwork && a.IPv4Mask != null)
+            {
+                byte[] address = a.Address.GetAddressBytes(), mask = a.IPv4Mask.GetAddressBytes();
+                for (int i = 0; i < 4; i++) address[i] |= (byte)~mask[i];
+                broadcast = InetAddress.Of(new IPAddress(address));
+            }
+            return new InterfaceAddress(InetAddress.Of(a.Address), broadcast);
+        }).ToList();
     }
 
     public class Inet4Address : InetAddress

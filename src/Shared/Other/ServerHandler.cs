@@ -92,8 +92,16 @@ namespace Shared.Other
             }
         }
 
+        /**
+         * Lässt Tasker den Task ausführen, wie es Taskers Intent-Schnittstelle vorsieht.
+         * */
         private void sendTasker(string taskName)
         {
+            Intent intent = new Intent("net.dinglisch.android.tasker.ACTION_TASK");
+            intent.PutExtra("version_number", "1.1");
+            intent.PutExtra("task_name", taskName);
+            context.SendBroadcast(intent);
+            send("Task " + taskName + " sent to Tasker");
         }
 
         /**
