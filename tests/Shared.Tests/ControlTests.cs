@@ -12,11 +12,6 @@ namespace Shared.Tests
 {
     public class ControlTests
     {
-        static void tap(Android.Views.View view)
-        {
-            var (x, y) = Host.OnScreen(view, view.Width / 2, view.Height / 2);
-            ActivityThread.Tap(x, y);
-        }
 
         [Fact]
         public void ButtonTextLooksAndTouchesReachTheNativeButton()
@@ -36,7 +31,7 @@ namespace Shared.Tests
 
                 int ups = 0;
                 button.MouseUpEventHandler += (s, e) => ups++;
-                tap(native);
+                Host.Tap(native);
                 Assert.Equal(1, ups);
                 button.RemoveFromParent();
             });
@@ -96,7 +91,7 @@ namespace Shared.Tests
 
                 var seen = new List<string>();
                 label.MouseDownEventHandler += (s, e) => seen.Add($"down {e.X},{e.Y}");
-                tap(native);
+                Host.Tap(native);
                 Assert.Equal(new[] { "down 100,30" }, seen);
                 label.RemoveFromParent();
             });
@@ -211,7 +206,7 @@ namespace Shared.Tests
                 var picked = new List<int>();
                 var empty = Host.Show(new Spinner { Width = 200, Height = 80 });
                 int children = Application.RootFrameLayout.ChildCount;
-                tap(empty.AndroidView);
+                Host.Tap(empty.AndroidView);
                 Assert.Equal(children, Application.RootFrameLayout.ChildCount);
 
                 var spinner = Host.Show(new Spinner { Width = 200, Height = 80, AdapterStr = new[] { "Low", "Middle", "High" } });
@@ -219,11 +214,11 @@ namespace Shared.Tests
                 spinner.CurrentRow = 2;
                 Assert.Equal("High", spinner.Text);
                 children = Application.RootFrameLayout.ChildCount;
-                tap(spinner.AndroidView);
+                Host.Tap(spinner.AndroidView);
                 var list = (Android.Widget.ScrollView)Application.RootFrameLayout.GetChildAt(children);
                 var rows = (Android.Views.ViewGroup)((Android.Views.ViewGroup)list.GetChildAt(0)).GetChildAt(1);
                 Assert.Equal(5, rows.ChildCount);
-                tap(rows.GetChildAt(2));
+                Host.Tap(rows.GetChildAt(2));
                 Assert.Equal(new[] { 1 }, picked);
                 Assert.Equal("Middle", spinner.Text);
                 Assert.Equal(children, Application.RootFrameLayout.ChildCount);
@@ -298,13 +293,13 @@ namespace Shared.Tests
                 var text = ((MyLoading)loading.AndroidView).textView;
                 Assert.Equal(("Saving", unchecked((int)0xFF00FF00), 60f), (text.Text, text.CurrentTextColor, text.TextSize));
                 Assert.Equal(unchecked((int)0xC0102030), ((GradientDrawable)((Android.Views.View)text.Parent).Background).FillColor);
-                tap(button.AndroidView);
+                Host.Tap(button.AndroidView);
                 Assert.Equal(0, ups);
 
                 loading.Hide();
                 ActivityThread.Pump();
                 Assert.Equal(("Loading......", ViewStates.Gone), (loading.Text, loading.AndroidView.Visibility));
-                tap(button.AndroidView);
+                Host.Tap(button.AndroidView);
                 Assert.Equal(1, ups);
                 loading.RemoveFromParent();
                 button.RemoveFromParent();

@@ -129,5 +129,22 @@ namespace Shared.Tests
             view.GetLocationOnScreen(location);
             return (location[0] + x, location[1] + y);
         }
+
+        public static (float X, float Y) OnScreen(View view, float x, float y) => OnScreen(view.AndroidView, x, y);
+
+        /// <summary>A tap on the middle of the view.</summary>
+        public static void Tap(Android.Views.View view)
+        {
+            var (x, y) = OnScreen(view, view.Width / 2, view.Height / 2);
+            ActivityThread.Tap(x, y);
+        }
+
+        /// <summary>A drag from one point of the view to another in the given time.</summary>
+        public static void Drag(View view, float fromX, float fromY, float toX, float toY, int millis = 200)
+        {
+            var (x1, y1) = OnScreen(view, fromX, fromY);
+            var (x2, y2) = OnScreen(view, toX, toY);
+            ActivityThread.Swipe(x1, y1, x2, y2, millis);
+        }
     }
 }

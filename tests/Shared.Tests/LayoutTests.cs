@@ -10,15 +10,6 @@ namespace Shared.Tests
 {
     public class LayoutTests
     {
-        static (float X, float Y) at(View view, float x, float y) => Host.OnScreen(view.AndroidView, x, y);
-
-        static void swipe(View view, float fromX, float fromY, float toX, float toY, int millis)
-        {
-            var (x1, y1) = at(view, fromX, fromY);
-            var (x2, y2) = at(view, toX, toY);
-            ActivityThread.Swipe(x1, y1, x2, y2, millis);
-        }
-
         static int leftMargin(Android.Views.View view) => ((NativeFrameLayout.LayoutParams)view.LayoutParameters).LeftMargin;
 
         [Fact]
@@ -44,10 +35,10 @@ namespace Shared.Tests
                 rows[0].LineColor = 0x80112233;
                 Assert.Equal(unchecked((int)0x80112233), ((ColorDrawable)((Android.Views.ViewGroup)rows[0].AndroidView).GetChildAt(3).Background).Color);
 
-                swipe(rows[0], 900, 75, 600, 75, 300);
+                Host.Drag(rows[0], 900, 75, 600, 75, 300);
                 Assert.True(rows[0].IsShowRight);
                 Assert.Equal(-600, leftMargin(rows[0].realViewGroup));
-                swipe(rows[1], 100, 75, 400, 75, 300);
+                Host.Drag(rows[1], 100, 75, 400, 75, 300);
                 Assert.True(rows[1].IsShowLeft);
                 Assert.Equal(300, leftMargin(rows[1].realViewGroup));
                 Assert.False(rows[0].IsShowRight);
@@ -75,15 +66,15 @@ namespace Shared.Tests
                 var native = (Android.Views.ViewGroup)row.AndroidView;
                 Assert.Equal(unchecked((int)0xFF0000FF), ((ColorDrawable)native.GetChildAt(3).Background).Color);
 
-                swipe(row, 900, 75, 500, 75, 100);
+                Host.Drag(row, 900, 75, 500, 75, 100);
                 Assert.Equal(-300, leftMargin(row.realViewGroup));
                 Assert.Equal(1, native.GetChildAt(1).Alpha);
                 ActivityThread.PumpFor(50);
-                var (x, y) = at(row, 500, 75);
+                var (x, y) = Host.OnScreen(row, 500, 75);
                 ActivityThread.Tap(x, y);
                 Assert.Equal(0, leftMargin(row.realViewGroup));
 
-                swipe(row, 100, 75, 500, 75, 100);
+                Host.Drag(row, 100, 75, 500, 75, 100);
                 Assert.Equal(300, leftMargin(row.realViewGroup));
                 Assert.Equal(1, native.GetChildAt(0).Alpha);
                 row.RemoveFromParent();
@@ -114,7 +105,7 @@ namespace Shared.Tests
                 Assert.Equal(3, dotCount(pages));
                 Assert.Equal(300, pages.GetChildren(1).X);
 
-                swipe(pages, 250, 150, 50, 150, 60);
+                Host.Drag(pages, 250, 150, 50, 150, 60);
                 Assert.True(ActivityThread.PumpUntil(() => changes.Count == 1));
                 Assert.Equal(1, pages.PageIndex);
                 Assert.Equal(300, pages.realViewGroup.ScrollX);
@@ -122,7 +113,7 @@ namespace Shared.Tests
                 Assert.Equal((int)Android.Graphics.Color.Gray, dotColor(pages, 0));
 
                 pages.ScrollEnabled = false;
-                swipe(pages, 250, 150, 50, 150, 60);
+                Host.Drag(pages, 250, 150, 50, 150, 60);
                 ActivityThread.PumpFor(200);
                 Assert.Equal(new[] { 1 }, changes);
                 pages.ScrollEnabled = true;
@@ -183,7 +174,7 @@ namespace Shared.Tests
                 Assert.Equal((70, 460), (page[0].AndroidView.Left, page[0].AndroidView.Width));
                 Assert.Equal(70 + 480, page[1].AndroidView.Left);
 
-                swipe(pages, 500, 150, 100, 150, 80);
+                Host.Drag(pages, 500, 150, 100, 150, 80);
                 Assert.True(ActivityThread.PumpUntil(() => events.Contains("end")));
                 Assert.Equal(new[] { "start", "end", "page 1" }, events);
                 Assert.Equal((1, 480), (pages.PageIndex, pages.realViewGroup.ScrollX));
@@ -191,7 +182,7 @@ namespace Shared.Tests
                 Assert.Equal(480 + 600 - 40, right.Left);
 
                 pages.ScrollEnabled = false;
-                swipe(pages, 500, 150, 100, 150, 80);
+                Host.Drag(pages, 500, 150, 100, 150, 80);
                 ActivityThread.PumpFor(100);
                 Assert.Equal(1, pages.PageIndex);
 
@@ -238,11 +229,11 @@ namespace Shared.Tests
                 row.ScrollToViewIndex(7);
                 Assert.Equal(3200 - 1080, row.AndroidView.ScrollX);
                 row.ScrollToX(0);
-                swipe(row, 900, 100, 300, 100, 200);
+                Host.Drag(row, 900, 100, 300, 100, 200);
                 Assert.InRange(row.AndroidView.ScrollX, 500, 600);
                 row.ScrollToX(0);
                 row.ScrollEnabled = false;
-                swipe(row, 900, 100, 300, 100, 200);
+                Host.Drag(row, 900, 100, 300, 100, 200);
                 Assert.Equal(0, row.AndroidView.ScrollX);
                 row.RemoveFromParent();
                 column.RemoveFromParent();
@@ -269,8 +260,8 @@ namespace Shared.Tests
 
                 void holdAndDrag(float fromY, float toY)
                 {
-                    var (x, y1) = at(list, 500, fromY);
-                    var (_, y2) = at(list, 500, toY);
+                    var (x, y1) = Host.OnScreen(list, 500, fromY);
+                    var (_, y2) = Host.OnScreen(list, 500, toY);
                     ActivityThread.Touch(MotionEventActions.Down, x, y1);
                     ActivityThread.PumpFor(600);
                     for (int i = 1; i <= 5; i++)
@@ -308,9 +299,9 @@ namespace Shared.Tests
                 var native = (Com.Scwang.Smartrefresh.Layout.SmartRefreshLayout)layout.AndroidView;
                 Assert.Equal(Com.Scwang.Smartrefresh.Layout.Constant.RefreshState.None, native.State);
 
-                swipe(layout, 500, 100, 500, 200, 300);
+                Host.Drag(layout, 500, 100, 500, 200, 300);
                 Assert.Equal(1, refreshes);
-                swipe(layout, 500, 100, 500, 400, 300);
+                Host.Drag(layout, 500, 100, 500, 400, 300);
                 Assert.Equal(2, refreshes);
                 Assert.Equal(Com.Scwang.Smartrefresh.Layout.Constant.RefreshState.Refreshing, native.State);
                 layout.EndHeaderRefreshing();
@@ -342,10 +333,10 @@ namespace Shared.Tests
                 Assert.False(native.IsDrawerOpen(Android.Support.V4.View.GravityCompat.Start));
 
                 drawer.IsDrawerLockMode = true;
-                swipe(drawer, 10, 500, 800, 500, 300);
+                Host.Drag(drawer, 10, 500, 800, 500, 300);
                 Assert.False(native.IsDrawerOpen(Android.Support.V4.View.GravityCompat.Start));
                 drawer.IsDrawerLockMode = false;
-                swipe(drawer, 10, 500, 800, 500, 300);
+                Host.Drag(drawer, 10, 500, 800, 500, 300);
                 Assert.True(native.IsDrawerOpen(Android.Support.V4.View.GravityCompat.Start));
 
                 drawer.LeftViewRemoveAllViews();

@@ -11,15 +11,6 @@ namespace Shared.Tests
 {
     public class PickerTests
     {
-        static (float X, float Y) at(View view, float x, float y) => Host.OnScreen(view.AndroidView, x, y);
-
-        static void drag(View view, float fromX, float fromY, float toX, float toY)
-        {
-            var (x1, y1) = at(view, fromX, fromY);
-            var (x2, y2) = at(view, toX, toY);
-            ActivityThread.Swipe(x1, y1, x2, y2, 200);
-        }
-
         [Fact]
         public void DateAndTimeViewsGiveWhatIsPickedOnTheNativePickers()
         {
@@ -47,14 +38,14 @@ namespace Shared.Tests
                 picker.setPicker(new List<string> { "Fruit", "Tree" }, new List<List<string>> { new List<string> { "Apple", "Pear", "Plum" }, new List<string> { "Oak" } });
                 picker.setCurrentItems(0, 2, 0);
 
-                drag(picker, 150, 300, 150, 180);
-                drag(picker, 450, 300, 450, 420);
-                drag(picker, 150, 300, 150, 420);
-                drag(picker, 450, 300, 450, 180);
+                Host.Drag(picker, 150, 300, 150, 180);
+                Host.Drag(picker, 450, 300, 450, 420);
+                Host.Drag(picker, 150, 300, 150, 420);
+                Host.Drag(picker, 450, 300, 450, 180);
                 Assert.Equal(new[] { "1 0 0", "0 0 0", "0 1 0" }, changes);
 
                 picker.setNPicker(new List<string> { "1", "2" }, new List<string> { "a", "b" }, new List<string> { "x", "y" });
-                drag(picker, 550, 300, 550, 180);
+                Host.Drag(picker, 550, 300, 550, 180);
                 Assert.Equal("0 0 1", changes[changes.Count - 1]);
                 picker.RemoveFromParent();
             });
@@ -79,8 +70,8 @@ namespace Shared.Tests
                 ActivityThread.Pump();
                 Assert.Equal((100, 600), (cards[1].AndroidView.Left - 600, cards[1].AndroidView.Width));
 
-                drag(flow, 600, 200, 300, 200);
-                var (x, y) = at(flow, 400, 200);
+                Host.Drag(flow, 600, 200, 300, 200);
+                var (x, y) = Host.OnScreen(flow, 400, 200);
                 ActivityThread.Tap(x, y);
                 flow.PageIndex = 2;
                 flow.PageIndex = 4;
@@ -106,9 +97,9 @@ namespace Shared.Tests
                 var colours = new List<byte[]>();
                 var picker = Host.Show(new ColorPicker { Width = 80, Height = 80, ColorImagePath = "Phone/Logo.png" });
                 picker.ColorChaged += (view, rgb) => colours.Add(rgb);
-                var (x, y) = at(picker, 10, 40);
+                var (x, y) = Host.OnScreen(picker, 10, 40);
                 ActivityThread.Tap(x, y);
-                (x, y) = at(picker, 79, 40);
+                (x, y) = Host.OnScreen(picker, 79, 40);
                 ActivityThread.Tap(x, y);
 
                 Assert.Equal(4, colours.Count);
@@ -132,8 +123,8 @@ namespace Shared.Tests
                 lockView.OnLockVerifyEvent += (pattern, count) => patterns.Add(pattern + " " + count);
                 lockView.SetSolidType(true);
 
-                drag(lockView, 100, 100, 500, 100);
-                drag(lockView, 100, 500, 500, 100);
+                Host.Drag(lockView, 100, 100, 500, 100);
+                Host.Drag(lockView, 100, 500, 500, 100);
                 lockView.showCorrectStatus(false);
                 var native = (Com.Renveto.Widget.Gesturelock.GestureLockView)lockView.AndroidView;
                 Assert.Equal(new[] { "123 3", "753 3" }, patterns);

@@ -7,12 +7,6 @@ namespace Shared.Tests
 {
     public class SeekBarTests
     {
-        static void drag(View bar, float fromX, float fromY, float toX, float toY)
-        {
-            var (x1, y1) = Host.OnScreen(bar.AndroidView, fromX, fromY);
-            var (x2, y2) = Host.OnScreen(bar.AndroidView, toX, toY);
-            ActivityThread.Swipe(x1, y1, x2, y2, 200);
-        }
 
         [Fact]
         public void AHorizontalSeekBarReportsItsValueOnReleaseAndIgnoresCodeRightAfterATouch()
@@ -25,7 +19,7 @@ namespace Shared.Tests
                 var thumb = ((Android.Views.ViewGroup)bar.AndroidView).GetChildAt(2);
                 Assert.Equal(60, thumb.LayoutParameters.Width);
 
-                drag(bar, 0, 50, 270, 50);
+                Host.Drag(bar, 0, 50, 270, 50);
                 Assert.Equal(new[] { 50 }, reported);
                 Assert.Equal(270, ((Android.Widget.FrameLayout.LayoutParams)thumb.LayoutParameters).LeftMargin);
                 bar.Progress = 10;
@@ -53,7 +47,7 @@ namespace Shared.Tests
                 ActivityThread.Pump();
                 Assert.Equal(0, bar.Progress);
 
-                drag(bar, 50, 528, 50, 264);
+                Host.Drag(bar, 50, 528, 50, 264);
                 Assert.Equal(new[] { 50 }, reported);
                 Assert.Equal(50, bar.Progress);
                 bar.Progress = 90;
@@ -90,7 +84,7 @@ namespace Shared.Tests
                 bar.OnProgressChangedEvent += (s, value) => seen.Add("change " + value);
                 bar.OnStopTrackingTouchEvent += (s, value) => seen.Add("stop " + value);
 
-                drag(bar, 0, 100, 250, 100);
+                Host.Drag(bar, 0, 100, 250, 100);
                 Assert.Equal("start", seen[0]);
                 Assert.Equal(new[] { "change 50", "change 50", "stop 50" }, seen.GetRange(seen.Count - 3, 3));
                 Assert.Equal((50, 250), (bar.Progress, bar.NowProgressX));
@@ -113,13 +107,13 @@ namespace Shared.Tests
                 Assert.Equal(2, changes);
 
                 bar.IsClickable = false;
-                drag(bar, 0, 100, 400, 100);
+                Host.Drag(bar, 0, 100, 400, 100);
                 bar.IsClickable = true;
                 bar.IsOffline = true;
-                drag(bar, 0, 100, 400, 100);
+                Host.Drag(bar, 0, 100, 400, 100);
                 Assert.Equal((2, 2), (bar.Progress, changes));
                 bar.IsOffline = false;
-                drag(bar, 0, 100, 400, 100);
+                Host.Drag(bar, 0, 100, 400, 100);
                 Assert.Equal(8, bar.Progress);
                 bar.RemoveFromParent();
             });
@@ -137,8 +131,8 @@ namespace Shared.Tests
                 roll.OnStopTrackingTouchEvent += (s, value) => stops.Add(value);
                 wave.OnStopTrackingTouchEvent += (s, value) => stops.Add(value);
 
-                drag(roll, 100, 0, 100, 100);
-                drag(wave, 100, 390, 100, 100);
+                Host.Drag(roll, 100, 0, 100, 100);
+                Host.Drag(wave, 100, 390, 100, 100);
                 Assert.Equal(new[] { 25, 75 }, stops);
                 Assert.Equal((100, 100), (roll.NowProgressY, wave.NowProgressY));
                 roll.RemoveFromParent();
@@ -157,7 +151,7 @@ namespace Shared.Tests
                 arc.OnProgressChangedEvent += (s, value) => seen.Add("change " + value);
                 arc.OnStopTrackingTouchEvent += (s, value) => seen.Add("stop " + value);
 
-                drag(arc, 0, 390, 200, 0);
+                Host.Drag(arc, 0, 390, 200, 0);
                 Assert.Equal(50, arc.Progress);
                 Assert.Equal(3, seen.Count);
                 Assert.Equal(new[] { "change 50", "stop 50" }, seen.GetRange(1, 2));

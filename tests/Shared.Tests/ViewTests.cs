@@ -174,7 +174,7 @@ namespace Shared.Tests
                 view.MouseUpEventHandler += (s, e) => seen.Add($"up {e.X},{e.Y}");
                 view.MouseUpOutsideEventHandler += (s, e) => seen.Add($"outside {e.X},{e.Y}");
 
-                var (x, y) = Host.OnScreen(view.AndroidView, 10, 20);
+                var (x, y) = Host.OnScreen(view, 10, 20);
                 ActivityThread.Touch(MotionEventActions.Down, x, y);
                 ActivityThread.Touch(MotionEventActions.Move, x + 5, y);
                 ActivityThread.Touch(MotionEventActions.Up, x + 5, y);
@@ -194,7 +194,7 @@ namespace Shared.Tests
                 var seen = new List<string>();
                 view.MouseLongEventHandler += (s, e) => seen.Add("long");
                 view.MouseUpEventHandler += (s, e) => seen.Add("up");
-                var (x, y) = Host.OnScreen(view.AndroidView, 50, 50);
+                var (x, y) = Host.OnScreen(view, 50, 50);
 
                 ActivityThread.Touch(MotionEventActions.Down, x, y);
                 ActivityThread.PumpFor(500);
