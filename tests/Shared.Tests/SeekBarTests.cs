@@ -14,7 +14,7 @@ namespace Shared.Tests
             Host.Run(() =>
             {
                 var reported = new List<int>();
-                var bar = Host.Show(new HorizontalSeekBar { Width = 600, Height = 100, Max = 100, SleepTime = 10000 });
+                var bar = Host.Show(new HorizontalSeekBar { Width = 600, Height = 100, Max = 100, SleepTime = 10000, DelayTime = 1000 });
                 bar.ProgressChanged += (view, value) => reported.Add(value);
                 var thumb = ((Android.Views.ViewGroup)bar.AndroidView).GetChildAt(2);
                 Assert.Equal(60, thumb.LayoutParameters.Width);
@@ -25,7 +25,7 @@ namespace Shared.Tests
                 bar.Progress = 10;
                 Assert.Equal(50, bar.Progress);
 
-                Thread.Sleep(150);
+                Thread.Sleep(1100);
                 bar.Progress = 120;
                 Assert.Equal(100, bar.Progress);
                 Assert.Equal(540, ((Android.Widget.FrameLayout.LayoutParams)thumb.LayoutParameters).LeftMargin);
@@ -41,7 +41,7 @@ namespace Shared.Tests
             Host.Run(() =>
             {
                 var reported = new List<int>();
-                var bar = Host.Show(new VerticalSeekBar { Width = 100, Height = 600, SleepTime = 10000 });
+                var bar = Host.Show(new VerticalSeekBar { Width = 100, Height = 600, SleepTime = 10000, DelayTime = 1000 });
                 bar.ProgressChanged += (view, value) => reported.Add(value);
                 bar.Progress = 0;
                 ActivityThread.Pump();
@@ -54,7 +54,7 @@ namespace Shared.Tests
                 ActivityThread.Pump();
                 Assert.Equal(50, bar.Progress);
 
-                Thread.Sleep(150);
+                Thread.Sleep(1100);
                 bar.Progress = 150;
                 ActivityThread.Pump();
                 Assert.Equal(100, bar.Progress);
