@@ -24,7 +24,6 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
     {
-        public string Label { get; set; }
         public string Theme { get; set; }
         public bool MainLauncher { get; set; }
     }

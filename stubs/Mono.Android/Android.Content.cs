@@ -360,7 +360,6 @@ namespace Android.Database
             this.rows = rows?.ToList() ?? new List<object[]>();
         }
 
-        public void AddRow(object[] columnValues) { rows.Add(columnValues); }
         public int Count => rows.Count;
         public bool IsAfterLast => position >= rows.Count;
         public bool MoveToFirst() { position = 0; return rows.Count > 0; }

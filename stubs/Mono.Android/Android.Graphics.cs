@@ -188,11 +188,6 @@ namespace Android.Graphics
 
         internal static SKSamplingOptions sampling(bool filter) => new SKSamplingOptions(filter ? SKFilterMode.Linear : SKFilterMode.Nearest);
 
-        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
-        {
-            return new Bitmap(src.Sk.Resize(new SKImageInfo(dstWidth, dstHeight), sampling(filter)));
-        }
-
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             if (quality < 0 || quality > 100) throw new ArgumentException("quality must be 0..100");

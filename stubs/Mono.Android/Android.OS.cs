@@ -44,7 +44,6 @@ namespace Android.OS
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public void PutParcelable(string key, IParcelable value) { values[key] = value; }
         public void PutInt(string key, int value) { values[key] = value; }
-        public void PutString(string key, string value) { values[key] = value; }
         internal void Put(string key, object value) { values[key] = value; }
         public int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public string GetString(string key) => values.TryGetValue(key, out var v) ? v as string : null;
@@ -75,8 +74,6 @@ namespace Android.OS
         Looper() { }
 
         public static Looper MainLooper { get; } = new Looper();
-
-        public static Looper MyLooper() => MainLooper.IsCurrentThread ? MainLooper : null;
 
         internal System.Threading.Thread Thread { get; set; }
 

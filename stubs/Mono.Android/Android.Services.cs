@@ -115,7 +115,6 @@ namespace Android.Locations
     public sealed class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
-        public const string NetworkProvider = "network";
         internal static readonly List<ILocationListener> Listeners = new List<ILocationListener>();
 
         internal LocationManager() { }
@@ -211,8 +210,6 @@ namespace Android.Provider
         {
             public static class Intents
             {
-                public const string SmsReceivedAction = "android.provider.Telephony.SMS_RECEIVED";
-
                 public static Android.Telephony.SmsMessage[] GetMessagesFromIntent(Intent intent)
                 {
                     var pdus = intent.Extras?.Get("pdus") as Java.Lang.Object;

@@ -16,13 +16,12 @@ namespace Android.Support.V4.Widget
     /// <summary>
     /// Its first child is the content; a child whose layout parameters have a gravity is the drawer,
     /// laid out off the left edge until it is opened. From the left edge, a drag right opens it unless
-    /// the drawer is locked closed; a tap outside the open drawer closes it unless it is locked open.
+    /// the drawer is locked closed; a tap outside the open drawer closes it.
     /// </summary>
     public class DrawerLayout : ViewGroup
     {
         public const int LockModeUnlocked = 0;
         public const int LockModeLockedClosed = 1;
-        public const int LockModeLockedOpen = 2;
         int lockMode;
         bool open, fromEdge;
         float downX;
@@ -57,7 +56,6 @@ namespace Android.Support.V4.Widget
         {
             this.lockMode = lockMode;
             if (lockMode == LockModeLockedClosed) CloseDrawer(0);
-            if (lockMode == LockModeLockedOpen) OpenDrawer(0);
         }
 
         public bool IsDrawerOpen(int gravity) => open;
@@ -101,7 +99,7 @@ namespace Android.Support.V4.Widget
             if (ev.Action == MotionEventActions.Up)
             {
                 if (fromEdge && lockMode != LockModeLockedClosed && ev.GetX() - downX > menu.Width / 2) OpenDrawer(0);
-                else if (open && !fromEdge && lockMode != LockModeLockedOpen && ev.GetX() >= menu.Right) CloseDrawer(0);
+                else if (open && !fromEdge && ev.GetX() >= menu.Right) CloseDrawer(0);
             }
             return true;
         }

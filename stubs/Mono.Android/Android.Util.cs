@@ -47,7 +47,6 @@ namespace Android.Util
         public static int Debug(string tag, string msg) => write("D", tag, msg);
         public static int Error(string tag, string msg) => write("E", tag, msg);
         public static int Verbose(string tag, string msg) => write("V", tag, msg);
-        public static int Info(string tag, string msg) => write("I", tag, msg);
     }
 }
 
@@ -65,17 +64,8 @@ namespace Android.Text
 
     public class TextChangedEventArgs : EventArgs
     {
-        public TextChangedEventArgs(IEnumerable<char> text, int start, int before, int after)
-        {
-            Text = text;
-            Start = start;
-            BeforeCount = before;
-            AfterCount = after;
-        }
+        public TextChangedEventArgs(IEnumerable<char> text) { Text = text; }
         public IEnumerable<char> Text { get; }
-        public int Start { get; }
-        public int BeforeCount { get; }
-        public int AfterCount { get; }
     }
 
     public static class TextUtils

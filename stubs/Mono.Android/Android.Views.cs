@@ -131,7 +131,7 @@ namespace Android.Views
         ViewStates visibility = ViewStates.Visible;
         bool focused, pressed;
         int scrollX, scrollY;
-        int minWidth, minHeight;
+        int minWidth;
         Binder windowToken;
 
         public View(Context context) { Context = context; }
@@ -220,9 +220,8 @@ namespace Android.Views
         }
 
         public void SetMinimumWidth(int minWidth) { this.minWidth = minWidth; RequestLayout(); }
-        public void SetMinimumHeight(int minHeight) { this.minHeight = minHeight; RequestLayout(); }
         protected int SuggestedMinimumWidth => minWidth;
-        protected int SuggestedMinimumHeight => minHeight;
+        protected int SuggestedMinimumHeight => 0;
 
         public class MeasureSpec
         {
@@ -281,7 +280,6 @@ namespace Android.Views
         public void PostInvalidate() { ActivityThread.FrameRequested = true; }
 
         public bool Post(Action action) => new Handler().Post(action);
-        public bool PostDelayed(Action action, long delayMillis) => new Handler().PostDelayed(action, delayMillis);
 
         // Scrolling.
         public int ScrollX { get => scrollX; set => ScrollTo(value, scrollY); }
@@ -359,12 +357,6 @@ namespace Android.Views
             set => animation = value;
         }
 
-        public void StartAnimation(Animation animation)
-        {
-            this.animation = animation;
-            animation.StartNow();
-        }
-
         public void ClearAnimation() { animation = null; }
 
         // Focus.
@@ -440,14 +432,12 @@ namespace Android.Views
 
         public class ViewAttachedToWindowEventArgs : EventArgs
         {
-            public ViewAttachedToWindowEventArgs(View attachedView) { AttachedView = attachedView; }
-            public View AttachedView { get; }
+            public ViewAttachedToWindowEventArgs(View attachedView) { }
         }
 
         public class ViewDetachedFromWindowEventArgs : EventArgs
         {
-            public ViewDetachedFromWindowEventArgs(View detachedView) { DetachedView = detachedView; }
-            public View DetachedView { get; }
+            public ViewDetachedFromWindowEventArgs(View detachedView) { }
         }
 
         // Touch and keys.
@@ -519,7 +509,6 @@ namespace Android.Views
 
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-        public int IndexOfChild(View child) => children.IndexOf(child);
 
         public virtual void AddView(View child) { AddView(child, -1); }
         public virtual void AddView(View child, int index) { AddView(child, index, child.LayoutParameters ?? GenerateDefaultLayoutParams()); }
@@ -731,7 +720,6 @@ namespace Android.Views
         }
 
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener) { listeners.Add(listener); }
-        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener listener) { listeners.Remove(listener); }
 
         internal void DispatchOnGlobalLayout()
         {

@@ -179,7 +179,6 @@ namespace Android.Widget
                 if (source is LayoutParams f) Gravity = f.Gravity;
             }
             public GravityFlags Gravity { get; set; }
-            public float Weight { get; set; }
         }
     }
 
@@ -304,7 +303,7 @@ namespace Android.Widget
                 text = value ?? "";
                 SelectionStart = Math.Min(SelectionStart, text.Length);
                 RequestLayout();
-                TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, 0, text.Length));
+                TextChanged?.Invoke(this, new TextChangedEventArgs(text));
             }
         }
 
@@ -402,7 +401,6 @@ namespace Android.Widget
 
         public Drawable Drawable { get; private set; }
         public void SetImageDrawable(Drawable drawable) { Drawable = drawable; RequestLayout(); }
-        public void SetImageBitmap(Bitmap bitmap) { SetImageDrawable(bitmap == null ? null : new BitmapDrawable(bitmap)); }
     }
 
     public class ProgressBar : View
