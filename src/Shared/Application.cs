@@ -214,8 +214,9 @@ namespace Shared
             else
             {
                 int uiOptions = (int)Activity.Window.DecorView.SystemUiVisibility;
-                // This branch only adds LayoutStable; it does not remove LightStatusBar.
+                // LightStatusBar is cleared so the status bar icons turn light again.
                 uiOptions |= (int)SystemUiFlags.LayoutStable;
+                uiOptions &= ~(int)SystemUiFlags.LightStatusBar;
                 Activity.Window.DecorView.SystemUiVisibility = (StatusBarVisibility)uiOptions;
             }
         }

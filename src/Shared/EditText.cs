@@ -469,11 +469,12 @@ namespace Shared
                 base.OnFocusChanged(gainFocus, direction, previouslyFocusedRect);
                 int[] location = new int[2];
                 // The screen location is read whether or not focus was gained, but it is stored
-                // only on gain.
+                // only on gain. The page's shift for an open keyboard is taken out, so the bottom
+                // is the same whichever box had focus before.
                 GetLocationOnScreen(location);
                 if (gainFocus)
                 {
-                    Bottom = location[1] + this.Height;
+                    Bottom = location[1] + this.Height - (int)(Application.RootFrameLayout?.TranslationY ?? 0);
                     return;
                 }
                 Bottom = 0;

@@ -83,6 +83,7 @@ namespace Shared
             base.InitAllViewEvent();
             currentAndroidEditText.TextChanged += CurrentAndroidEditText_TextChanged;
             currentAndroidEditText.FocusChange += CurrentAndroidEditText_FocusChange;
+            currentAndroidEditText.EditorAction += CurrentAndroidEditText_EditorAction;
         }
 
         internal override void ClearAllViewEvent()
@@ -90,6 +91,15 @@ namespace Shared
             base.ClearAllViewEvent();
             currentAndroidEditText.TextChanged -= CurrentAndroidEditText_TextChanged;
             currentAndroidEditText.FocusChange -= CurrentAndroidEditText_FocusChange;
+            currentAndroidEditText.EditorAction -= CurrentAndroidEditText_EditorAction;
+        }
+
+        private void CurrentAndroidEditText_EditorAction(object sender, Android.Widget.TextView.EditorActionEventArgs e)
+        {
+            if (e.ActionId == ImeAction.Done)
+            {
+                EditorEnterAction?.Invoke(this);
+            }
         }
 
         /// <summary>
@@ -456,6 +466,16 @@ namespace Shared
                 {
                     Bottom = 0;
                 }
+            }
+
+            public override bool OnKeyDown([GeneratedEnum] Keycode keyCode, KeyEvent e)
+            {
+                // Del is reported before the base handler deletes, as EditText does.
+                if (e != null && e.KeyCode == Keycode.Del && e.Action == KeyEventActions.Down)
+                {
+                    editText?.KeyEventAction?.Invoke(editText, "Del");
+                }
+                return base.OnKeyDown(keyCode, e);
             }
         }
     }

@@ -161,15 +161,17 @@ namespace Shared
 
             /// <summary>
             /// The touch goes to the shared view first; Android's own handling still runs
-            /// afterwards.
+            /// afterwards. The gesture is kept while the shared view takes it, so the moves and
+            /// the up follow the down.
             /// </summary>
             public override bool OnTouchEvent(MotionEvent e)
             {
+                bool handled = false;
                 if (_view != null)
                 {
-                    _view.TouchEvent(e);
+                    handled = _view.TouchEvent(e);
                 }
-                return base.OnTouchEvent(e);
+                return base.OnTouchEvent(e) || handled;
             }
         }
     }

@@ -396,21 +396,17 @@ namespace Shared
                         {
                             try
                             {
-                                // A timer left over from an earlier press that is still sleeping
-                                // is aborted so that only one timer is pending. Any exception from
-                                // Abort or Start is swallowed, and then no long press is raised
-                                // for this touch.
-                                if (thread != null && thread.IsAlive)
-                                {
-                                    thread.Abort();
-                                }
+                                // Only the timer of the latest press may raise the long press: a
+                                // timer left over from an earlier press finds it was replaced.
+                                // Any exception from Start is swallowed, and then no long press
+                                // is raised for this touch.
                                 thread = new Thread(() =>
                                 {
                                     // Long press triggers after 800 ms without an Up or Cancel.
                                     // The handler runs on the main thread and reads the
                                     // coordinates from the Down event that was captured.
                                     Thread.Sleep(800);
-                                    if (!isUp)
+                                    if (!isUp && thread == Thread.CurrentThread)
                                     {
                                         longClicked = true;
                                         Application.RunOnMainThread(() => MouseLongEventHandler.Invoke(this, new MouseEventArgs

@@ -24,6 +24,8 @@ namespace Shared
         /// </summary>
         public virtual void AddChidren(View view)
         {
+            // A view is in one group's list at a time, as its native view has one parent.
+            view.Parent?.viewList.Remove(view);
             view.Parent = this;
             viewList.Add(view);
 

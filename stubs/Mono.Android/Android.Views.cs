@@ -174,7 +174,16 @@ namespace Android.Views
         public bool Selected { get; set; }
         public bool Clickable { get; set; }
         public bool LongClickable { get; set; }
-        public bool Focusable { get; set; }
+        bool focusable;
+        public bool Focusable
+        {
+            get => focusable;
+            set
+            {
+                focusable = value;
+                if (!value && focused) ClearFocus();
+            }
+        }
         public bool FocusableInTouchMode { get; set; }
         public virtual bool VerticalScrollBarEnabled { get; set; }
         public virtual bool HorizontalScrollBarEnabled { get; set; }

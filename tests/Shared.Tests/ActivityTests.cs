@@ -101,6 +101,15 @@ namespace Shared.Tests
                 Assert.Equal(48 - (bottom + 1400 - 1920) - 10, Application.RootFrameLayout.GetY());
                 Assert.Equal(0, hidden);
 
+                // Focus moves to an input lower still while the keyboard is open.
+                var lower = Host.Show(new EditText { Y = 1000, Width = 300, Height = 80 });
+                lower.Foucs = true;
+                ActivityThread.VisibleDisplayFrame = new Android.Graphics.Rect(0, 0, 1080, 1920 - 1400);
+                ActivityThread.Pump();
+                Assert.Equal(48 - (48 + 1000 + 80 + 1400 - 1920) - 10, Application.RootFrameLayout.GetY());
+                lower.RemoveFromParent();
+                input.Foucs = true;
+
                 ActivityThread.VisibleDisplayFrame = null;
                 ActivityThread.Pump();
                 Assert.Equal(48, Application.RootFrameLayout.GetY());
@@ -318,7 +327,7 @@ namespace Shared.Tests
                 Application.SetStatusBarTextBlack(true);
                 Assert.Equal((StatusBarVisibility)SystemUiFlags.LightStatusBar, decor.SystemUiVisibility);
                 Application.SetStatusBarTextBlack(false);
-                Assert.Equal((StatusBarVisibility)(SystemUiFlags.LightStatusBar | SystemUiFlags.LayoutStable), decor.SystemUiVisibility);
+                Assert.Equal((StatusBarVisibility)SystemUiFlags.LayoutStable, decor.SystemUiVisibility);
 
                 EditText.Instance = Application.MainPage.viewList.OfType<EditText>().Single();
                 ActivityThread.SoftKeyboardShown = true;

@@ -91,8 +91,14 @@ namespace Shared.Tests
 
                 var seen = new List<string>();
                 label.MouseDownEventHandler += (s, e) => seen.Add($"down {e.X},{e.Y}");
+                label.MouseMoveEventHandler += (s, e) => seen.Add($"move {e.X},{e.Y}");
+                label.MouseUpEventHandler += (s, e) => seen.Add($"up {e.X},{e.Y}");
                 Host.Tap(native);
-                Assert.Equal(new[] { "down 100,30" }, seen);
+                Assert.Equal(new[] { "down 100,30", "up 100,30" }, seen);
+                seen.Clear();
+                Host.Drag(label, 10, 30, 50, 30);
+                Assert.Equal(12, seen.Count);
+                Assert.Equal(("down 10,30", "move 14,30", "up 50,30"), (seen[0], seen[1], seen[11]));
                 label.RemoveFromParent();
             });
         }
@@ -125,7 +131,8 @@ namespace Shared.Tests
                 Assert.True(ActivityThread.SoftKeyboardShown);
                 Assert.Same(input, EditText.Instance);
                 Assert.Equal(48 + input.Y + 80, EditText.FocusBottom);
-                native.ClearFocus();
+                input.Foucs = false;
+                Assert.False(native.IsFocused);
                 Assert.Equal(0, EditText.FocusBottom);
                 Assert.Equal(new[] { "abcd" }, typed);
                 Assert.Equal(new[] { true, false }, focus);
@@ -176,6 +183,15 @@ namespace Shared.Tests
                 Assert.True(native.IsFocused);
                 input.HideSoftInput();
                 Assert.False(ActivityThread.SoftKeyboardShown);
+
+                var keys = new List<string>();
+                input.KeyEventAction += (view, key) => keys.Add(key + " " + input.Text);
+                input.EditorEnterAction += view => keys.Add("enter");
+                native.SetSelection(native.Text.Length);
+                ActivityThread.Key(Keycode.Del);
+                native.OnEditorAction(ImeAction.Done);
+                Assert.Equal(new[] { "Del line 1\nline 2", "enter" }, keys);
+                Assert.Equal("line 1\nline ", input.Text);
                 input.RemoveFromParent();
             });
         }

@@ -158,6 +158,16 @@ namespace Shared.Tests
                 group.RemoveAll();
                 Assert.Equal(0, group.ChildrenCount);
                 Assert.Equal(0, ((Android.Views.ViewGroup)group.AndroidView).ChildCount);
+
+                // A child added twice, or moved to another group, is counted once, where it is.
+                var other = Host.Show(new FrameLayout());
+                group.AddChidren(first);
+                group.AddChidren(first);
+                Assert.Equal(1, group.ChildrenCount);
+                other.AddChidren(first);
+                Assert.Equal((0, 1), (group.ChildrenCount, other.ChildrenCount));
+                group.RemoveAll();
+                other.RemoveFromParent();
                 group.RemoveFromParent();
             });
         }
@@ -202,6 +212,25 @@ namespace Shared.Tests
                 ActivityThread.PumpUntil(() => seen.Count > 0, 2000);
                 ActivityThread.Touch(MotionEventActions.Up, x, y);
                 Assert.Equal(new[] { "long" }, seen);
+
+                // After a quick tap, only the next press's own timer raises the long press.
+                seen.Clear();
+                view.MouseLongEventHandler += (s, e) => seen.Add($"at {e.X},{e.Y}");
+                ActivityThread.Tap(x - 40, y - 40);
+                ActivityThread.PumpFor(300);
+                ActivityThread.Touch(MotionEventActions.Down, x + 10, y + 20);
+                ActivityThread.PumpFor(650);
+                Assert.Equal(new[] { "up" }, seen);
+                ActivityThread.PumpUntil(() => seen.Count > 1, 2000);
+                ActivityThread.Touch(MotionEventActions.Up, x + 10, y + 20);
+                Assert.Equal(new[] { "up", "long", "at 60,70" }, seen);
+
+                // A release before 800 ms sends the up and no long press comes later.
+                ActivityThread.Touch(MotionEventActions.Down, x, y);
+                ActivityThread.PumpFor(300);
+                ActivityThread.Touch(MotionEventActions.Up, x, y);
+                ActivityThread.PumpFor(900);
+                Assert.Equal(new[] { "up", "long", "at 60,70", "up" }, seen);
                 view.RemoveFromParent();
             });
         }
