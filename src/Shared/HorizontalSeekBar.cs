@@ -146,6 +146,9 @@ namespace Shared
                 return true;
             if (!Enable)
                 return true;
+            // While it can't be scrolled, a drag changes and reports nothing.
+            if (!IsCanScrolled)
+                return true;
             // Every accepted touch restarts the DelayTime window that blocks programmatic Progress
             // writes.
             delayDateTime = DateTime.Now;

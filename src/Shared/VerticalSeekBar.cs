@@ -104,10 +104,10 @@ namespace Shared
         {
             get
             {
-                // The value is derived from where the thumb sits, e.g. Max 100, validHeight 200,
-                // Top 50 gives 100*150/200 = 75; it is zero-based at the bottom and divides by
-                // zero if validHeight is 0.
-                return Max * (validHeight - btnThum.Top) / validHeight;
+                // The value is derived from where the thumb was just set, e.g. Max 100,
+                // validHeight 200, top margin 50 gives 100*150/200 = 75; it is zero-based at the
+                // bottom.
+                return Max * (validHeight - ((Android.Widget.FrameLayout.LayoutParams)btnThum.LayoutParameters).TopMargin) / validHeight;
             }
             set
             {
@@ -282,7 +282,7 @@ namespace Shared
         /// <summary>
         /// Travel range of the thumb: the view height less the thumb height.
         /// </summary>
-        int validHeight => AndroidView.Height - btnThum.Height;
+        int validHeight => Height - btnThum.LayoutParameters.Height;
 
         public int DelayTime = 100;
         DateTime delayDateTime = DateTime.MinValue;

@@ -38,10 +38,10 @@ namespace Shared
         }
 
         public string ProgressBarUnitSring { set => mRENVETOWaveSeekBar.SetProgressBarUnitSring(value); }
-        public int MaxValue { set => mRENVETOWaveSeekBar.SetMaxValue(value); }
-        public int MinValue { set => mRENVETOWaveSeekBar.SetMinValue(value); }
+        public new int MaxValue { set => mRENVETOWaveSeekBar.SetMaxValue(value); }
+        public new int MinValue { set => mRENVETOWaveSeekBar.SetMinValue(value); }
 
-        public int Progress
+        public new int Progress
         {
             get => mRENVETOWaveSeekBar.Progress;
             set => mRENVETOWaveSeekBar.Progress = value;

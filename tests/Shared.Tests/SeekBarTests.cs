@@ -31,6 +31,8 @@ namespace Shared.Tests
                 Assert.Equal(540, ((Android.Widget.FrameLayout.LayoutParams)thumb.LayoutParameters).LeftMargin);
                 bar.IsCanScrolled = false;
                 Assert.Equal(Android.Views.ViewStates.Gone, thumb.Visibility);
+                Host.Drag(bar, 0, 50, 270, 50);
+                Assert.Equal((100, 1), (bar.Progress, reported.Count));
                 bar.RemoveFromParent();
             });
         }
@@ -59,6 +61,17 @@ namespace Shared.Tests
                 ActivityThread.Pump();
                 Assert.Equal(100, bar.Progress);
                 bar.RemoveFromParent();
+
+                // A value set before the bar is shown, and a press released with no move.
+                var early = new VerticalSeekBar { Width = 100, Height = 600, SleepTime = 10000, Progress = 30 };
+                Host.Show(early);
+                Assert.Equal(30, early.Progress);
+                early.ProgressChanged += (view, value) => reported.Add(value);
+                var (x, y) = Host.OnScreen(early, 50, 528);
+                ActivityThread.Touch(Android.Views.MotionEventActions.Down, x, y);
+                ActivityThread.Touch(Android.Views.MotionEventActions.Up, x, y - 264);
+                Assert.Equal(new[] { 50, 50 }, reported);
+                early.RemoveFromParent();
             });
         }
 
