@@ -174,7 +174,7 @@ public class ViewFlow: Android.Widget.FrameLayout
 							// fading edge, reaches the right side. Right 3000, no padding or fade,
 							// ScrollX 1900 and width 1000 give 100, so a move of 150 scrolls by
 							// 100.
-							int num3 = this.GetChildAt(this.ChildCount - 1).Right - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.Width;
+							int num3 = this.lastChildRight - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.Width;
 							if (num3 > 0)
 							{
 								this.ScrollBy(Math.Min(num3, num), 0);
@@ -289,7 +289,7 @@ public class ViewFlow: Android.Widget.FrameLayout
 						}
 						else if (num > 0)
 						{
-							int num3 = this.GetChildAt(this.ChildCount - 1).Right - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.screenWidth;
+							int num3 = this.lastChildRight - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.screenWidth;
 							if (num3 > 0)
 							{
 								this.ScrollBy(Math.Min(num3, num), 0);
@@ -334,6 +334,19 @@ public class ViewFlow: Android.Widget.FrameLayout
 				}
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// The last page's right edge where it stands: pages are placed by translation (X), so the
+	/// laid-out Right alone would be the pager's own width.
+	/// </summary>
+	int lastChildRight
+	{
+		get
+		{
+			Android.Views.View last = this.GetChildAt(this.ChildCount - 1);
+			return (int)last.GetX() + last.Width;
+		}
 	}
 
 	/// <summary>

@@ -216,12 +216,45 @@ namespace Shared
             {
                 return;
             }
+            int shown = PageIndex;
             viewList.Remove(view);
             androidLinearLayout.RemoveViewAt(index);
 
             realViewGroup.RemoveView(view.AndroidView);
             view.Parent = null;
+            placePages();
             (this.realViewGroup as ViewFlow).SetSelection((PageIndex));
+            // When the page shown was removed and the index stays, another page is shown there:
+            // its dot is lit and the change reported.
+            if (index == shown && shown < viewList.Count)
+            {
+                onSwitched(realViewGroup.GetChildAt(shown), shown);
+            }
+        }
+
+        /// <summary>
+        /// Pages stand side by side: the first at 0, each other one at the previous page's right
+        /// edge.
+        /// </summary>
+        void placePages()
+        {
+            for (int i = 0; i < viewList.Count; i++)
+            {
+                viewList[i].X = i == 0 ? 0 : viewList[i - 1].Right;
+            }
+        }
+
+        /// <summary>
+        /// Pages added before the layout could refresh are sized and placed now.
+        /// </summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            foreach (View view in viewList)
+            {
+                view.Refresh();
+            }
+            placePages();
         }
         /// <summary>
         /// 移除所有子元素

@@ -55,9 +55,8 @@ namespace Shared
             get => pageIndex;
             set
             {
-                // Accepts values up to and including Count, one past the last card, and ignores
-                // values outside that range without error.
-                if (value < 0 || viewList.Count < value)
+                // Values outside the cards, such as -1 or Count, are ignored without error.
+                if (value < 0 || viewList.Count <= value)
                 {
                     return;
                 }
@@ -74,9 +73,9 @@ namespace Shared
                 return;
             }
 
-            // Unlike RemoveAt, this does not call UpdateViewsList, so the pager keeps the view
-            // until the list is next refreshed.
+            // As RemoveAt does, the pager is refreshed so it no longer shows the view.
             viewList.Remove(view);
+            UpdateViewsList();
         }
 
         /// <summary>

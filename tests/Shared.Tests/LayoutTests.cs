@@ -120,6 +120,12 @@ namespace Shared.Tests
 
                 pages.PageIndex = 2;
                 Assert.Equal(new[] { 1, 2 }, changes);
+
+                // A slow drag from the first page follows the finger and snaps to the next page.
+                pages.PageIndex = 0;
+                Host.Drag(pages, 250, 150, 50, 150, 2000);
+                Assert.True(ActivityThread.PumpUntil(() => changes.Count == 4));
+                Assert.Equal((1, 300), (pages.PageIndex, pages.realViewGroup.ScrollX));
                 pages.IsShowPoint = false;
                 Assert.Equal(ViewStates.Invisible, ((Android.Views.ViewGroup)pages.AndroidView).GetChildAt(1).Visibility);
                 pages.RemoveFromParent();
@@ -131,13 +137,23 @@ namespace Shared.Tests
         {
             Host.Run(() =>
             {
-                var pages = Host.Show(new PageLayout { Width = 300, Height = 300 });
+                var changes = new List<int>();
+                var pages = new PageLayout { Width = 300, Height = 300 };
+                pages.PageChange += (layout, index) => changes.Add(index);
                 var first = new FrameLayout();
                 pages.AddChidren(first);
                 pages.AddChidren(new FrameLayout());
                 pages.AddChidren(new FrameLayout());
+                Host.Show(pages);
+                Assert.Equal(new[] { 0, 300, 600 }, pages.viewList.Select(page => page.X));
+
+                // The page shown is removed: the rest close up and the next one's dot is lit.
+                pages.PageIndex = 1;
                 pages.RemoveAt(1);
                 Assert.Equal((2, 2), (pages.ChildrenCount, dotCount(pages)));
+                Assert.Equal(new[] { 0, 300 }, pages.viewList.Select(page => page.X));
+                Assert.Equal(new[] { 1, 1 }, changes);
+                Assert.Equal((int)Android.Graphics.Color.GhostWhite, dotColor(pages, 1));
                 first.RemoveFromParent();
                 Assert.Equal((1, 1), (pages.ChildrenCount, dotCount(pages)));
                 pages.RemoveAt(0);

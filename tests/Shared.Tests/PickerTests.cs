@@ -74,7 +74,7 @@ namespace Shared.Tests
                 var (x, y) = Host.OnScreen(flow, 400, 200);
                 ActivityThread.Tap(x, y);
                 flow.PageIndex = 2;
-                flow.PageIndex = 4;
+                flow.PageIndex = 3;
                 Assert.Equal(new[] { 1, 2 }, selected);
                 Assert.Equal(new[] { 1 }, clicked);
                 Assert.Equal(2, flow.PageIndex);
@@ -83,6 +83,8 @@ namespace Shared.Tests
                 Assert.Same(cards[2], flow.GetChildren(1));
                 Assert.Null(flow.GetChildren(2));
                 Assert.Equal(2, ((Android.Views.ViewGroup)flow.AndroidView).ChildCount);
+                flow.Remove(cards[2]);
+                Assert.Equal(1, ((Android.Views.ViewGroup)flow.AndroidView).ChildCount);
                 flow.RemoveAll();
                 Assert.Equal(0, ((Android.Views.ViewGroup)flow.AndroidView).ChildCount);
                 flow.RemoveFromParent();
