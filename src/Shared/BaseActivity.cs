@@ -288,8 +288,7 @@ namespace Shared
         }
 
         /// <summary>
-        /// Here the callback fires only when fine location is granted. On denial it is neither
-        /// called nor cleared.
+        /// The callback is answered from the AccessFineLocation result, once, then cleared.
         /// </summary>
         public void SetGPSLocationPermission(Action<bool> action)
         {
@@ -321,7 +320,8 @@ namespace Shared
             ifilter.AddAction("android.provider.Telephony.SMS_RECEIVED");
             
             RegisterReceiver(myBroadcastReceive, ifilter);
-            // Starts at 10 until the first ringing event stores the real media volume as 0-100.
+            // Starts at 10 until the first call, ringing or outgoing, stores the real media
+            // volume as 0-100.
             int beforeValue = 10;
             MyBroadcastReceive.ActionIdle = () =>
               {
@@ -336,8 +336,8 @@ namespace Shared
                       com.renveto.on.Volume.VolumeChange(beforeValue);
                   }
               };
-            // Stores the media volume at the moment the phone rings, so ActionIdle can compare
-            // against it.
+            // Stores the media volume at the moment the phone rings or dials out, so ActionIdle
+            // can compare against it.
             MyBroadcastReceive.ActioRinging = () =>
               {
                   var audioManager = (AudioManager)GetSystemService(Context.AudioService);
@@ -389,11 +389,8 @@ namespace Shared
                 switch (permissions[i])
                 {
                     case Android.Manifest.Permission.AccessFineLocation:
-                        if (grantResults[i] == Permission.Granted)
-                        {
-                            gpsLocationAction?.Invoke(true);
-                            gpsLocationAction = null;
-                        }
+                        gpsLocationAction?.Invoke(grantResults[i] == Permission.Granted);
+                        gpsLocationAction = null;
                         break;
                     case Android.Manifest.Permission.ReadPhoneState:
                         if (readPhoneStateAction != null)

@@ -101,7 +101,8 @@ namespace Shared
 
         private static readonly List<MusicInfo> musicInfoList = new List<MusicInfo>();
         /// <summary>
-        /// The first time MusicInfo is used, a background scan of external audio starts.
+        /// The first time MusicInfo is used, when the web server starts, a background scan of
+        /// external audio starts.
         /// MusicInfoList fills in while the scan runs, so readers can see a partial list.
         /// </summary>
         static MusicInfo()

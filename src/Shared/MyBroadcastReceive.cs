@@ -24,6 +24,8 @@ namespace Shared
             {
                 case "android.intent.action.NEW_OUTGOING_CALL":
                     IsCalling = true;
+                    // An outgoing call stores the volume at its start, as a ringing one does.
+                    ActioRinging?.Invoke();
                     break;
                 case "android.intent.action.PHONE_STATE":
                     string state = intent.GetStringExtra(TelephonyManager.ExtraState);

@@ -99,7 +99,6 @@ namespace Shared
             Stop();
             dateTime = DateTime.Now;
             currentAction = action;
-            action("TimeOut");
         }
 
         public static void Stop()

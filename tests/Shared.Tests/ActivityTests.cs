@@ -45,7 +45,7 @@ namespace Shared.Tests
         }
 
         [Fact]
-        public void TheLocationPermissionCallsBackOnlyWhenFineLocationIsGranted()
+        public void TheLocationPermissionAnswersOnceWhetherFineLocationIsGranted()
         {
             Host.Run(() =>
             {
@@ -53,12 +53,15 @@ namespace Shared.Tests
                 resetPermissions(Permission.AccessCoarseLocation);
                 Host.Activity.SetGPSLocationPermission(answers.Add);
                 ActivityThread.Pump();
-                Assert.Empty(answers);
+                Assert.Equal(new[] { false }, answers);
+                Host.Activity.SetPermission(b => { }, Permission.AccessFineLocation);
+                ActivityThread.Pump();
+                Assert.Equal(new[] { false }, answers);
 
                 resetPermissions(Permission.AccessCoarseLocation, Permission.AccessFineLocation);
                 Host.Activity.SetGPSLocationPermission(answers.Add);
                 ActivityThread.Pump();
-                Assert.Equal(new[] { true }, answers);
+                Assert.Equal(new[] { false, true }, answers);
             });
         }
 
@@ -229,6 +232,20 @@ namespace Shared.Tests
                 ActivityThread.Pump();
                 Assert.False(MyBroadcastReceive.IsCalling);
                 Assert.Equal(new[] { 40, 40 }, reported);
+
+                // An outgoing call that leaves the volume alone reports nothing at its end.
+                ActivityThread.SetStreamVolume(Android.Media.Stream.Music, 10);
+                ActivityThread.SendBroadcast(new Intent("android.intent.action.NEW_OUTGOING_CALL"));
+                var offhook = new Intent("android.intent.action.PHONE_STATE");
+                offhook.PutExtra("state", "OFFHOOK");
+                ActivityThread.SendBroadcast(offhook);
+                ActivityThread.SendBroadcast(idle);
+                ActivityThread.Pump();
+                Assert.Equal(new[] { 40, 40, 66 }, reported);
+
+                com.renveto.on.Volume.MusicVolume = 80;
+                ActivityThread.Pump();
+                Assert.Equal(12, ((Android.Media.AudioManager)Host.Activity.GetSystemService(Context.AudioService)).GetStreamVolume(Android.Media.Stream.Music));
                 com.renveto.on.Volume.VolumeChange = null;
             });
         }

@@ -37,14 +37,16 @@ namespace Shared.Tests
                 File.WriteAllText(webRoot + "hello.txt", "Hello!");
                 if (new FileInfo(webRoot + "outside").LinkTarget == null)
                     File.CreateSymbolicLink(webRoot + "outside", Host.Folder);
-                Assert.True(ActivityThread.PumpUntil(() => MusicInfo.MusicInfoList.Count == 500));
             });
+
+            // The music list was read when the server started, so the first request finds a track.
+            Assert.EndsWith("\n\n\u0001\u0002\u0003\u0004\u0005", get("/1"));
+            Assert.Equal(500, MusicInfo.MusicInfoList.Count);
 
             string index = get("/");
             Assert.StartsWith("HTTP/1.1 200 OK\n", index);
             Assert.Contains("Android Webserver", index);
             Assert.Equal("HTTP/1.1 200 OK\nServer: AndroidWebserver/1.0\nContent-Length: 6\nConnection: close\nContent-Type: text/html; charset=iso-8859-1\n\nHello!", get("/hello.txt"));
-            Assert.EndsWith("\n\n\u0001\u0002\u0003\u0004\u0005", get("/1"));
 
             string forbidden = get("/../x");
             Assert.StartsWith("HTTP/1.1 403 Forbidden\n", forbidden);
@@ -123,6 +125,7 @@ namespace Shared.Tests
         public void TheWifiSetupWatchdogTimesOutAfter20SecondsUnlessStopped()
         {
             var stopped = new List<string>();
+            var replaced = new List<string>();
             var running = new List<string>();
             Host.Run(() =>
             {
@@ -131,12 +134,17 @@ namespace Shared.Tests
                 SolvolixUPnP.Stop();
             });
             Thread.Sleep(22000);
-            Assert.Equal(new[] { "TimeOut" }, stopped);
+            Assert.Empty(stopped);
 
-            Host.Run(() => SolvolixUPnP.Start("secret", running.Add));
-            Assert.Equal(new[] { "TimeOut" }, running);
+            Host.Run(() =>
+            {
+                SolvolixUPnP.Start("secret", replaced.Add);
+                SolvolixUPnP.Start("secret", running.Add);
+            });
+            Assert.Empty(running);
             Thread.Sleep(22000);
-            Assert.Equal(new[] { "TimeOut", "TimeOut" }, running);
+            Assert.Empty(replaced);
+            Assert.Equal(new[] { "TimeOut" }, running);
         }
 
         [Fact]

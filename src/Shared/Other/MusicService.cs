@@ -94,6 +94,9 @@ namespace Shared.Other
                 initDocumentRoot();
                 server = new com.renveto.on.Server(documentRoot, ApplicationContext);
                 server.Start();
+                // The media-store scan starts with the server, so the first request for a track
+                // finds it listed.
+                _ = MusicInfo.MusicInfoList;
             }
             catch (System.Exception)
             {

@@ -15,8 +15,8 @@ namespace com.renveto.on
         {
             set
             {
-                // Only the first assignment takes effect; the flag is never set back to true in
-                // this class.
+                // The flag keeps out an assignment made while one is being applied; it is set
+                // back once the stream is set.
                 if (!isNeedUpdate)
                     return;
                 isNeedUpdate = false;
@@ -25,6 +25,7 @@ namespace com.renveto.on
                 // 7.5, truncated to 7.
                 float percent = value / 100.0f * manager.GetStreamMaxVolume(Android.Media.Stream.Music);
                 manager.SetStreamVolume(Android.Media.Stream.Music, (int)percent, 0);
+                isNeedUpdate = true;
             }
         }
 
