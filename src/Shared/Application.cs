@@ -78,9 +78,8 @@ namespace Shared
             }
             else
             {
-                // Without a known edit box there is no window token, so the keyboard is toggled
-                // instead of hidden.
-                manager.ToggleSoftInput(0, HideSoftInputFlags.NotAlways);
+                // Without a known edit box the window's own token hides the keyboard.
+                manager.HideSoftInputFromWindow(Activity.Window.DecorView.WindowToken, HideSoftInputFlags.None);
             }
         }
 

@@ -118,7 +118,6 @@ namespace Shared
                 {
                     action(this, base.Application);
                 }
-                base.OnCreate(savedInstanceState);
             }
             catch { }
         }
@@ -644,7 +643,6 @@ namespace Shared
                         }
                         continue;
                     }
-                    catch { continue; }
                     finally
                     {
                         if (stream != null) stream.Close();

@@ -35,8 +35,8 @@ namespace Shared
             }
             else
             {
-                // The capture is only started when external storage is mounted; otherwise only a
-                // toast is shown and no result comes back.
+                // The capture is only started when external storage is mounted; otherwise a toast
+                // is shown, the callback gets a null path and this activity finishes.
                 if (Android.OS.Environment.ExternalStorageState == Android.OS.Environment.MediaMounted)
                 {
                     Intent it = new Intent("android.media.action.IMAGE_CAPTURE");
@@ -45,6 +45,8 @@ namespace Shared
                 else
                 {
                     Toast.MakeText(Shared.Application.Activity, "Makue Sure SD Card", ToastLength.Long).Show();
+                    Camera._callback?.Invoke(null);
+                    Finish();
                 }
             }
         }
@@ -99,11 +101,23 @@ namespace Shared
                     {
                         String[] proj = { (Android.Provider.MediaStore.Images.Media.InterfaceConsts.Data) };
                         ICursor cursor = Shared.Application.Activity.ContentResolver.Query(uri, proj, null, null, null);
-                        cursor.MoveToFirst();
-                        FilePath = cursor.GetString(cursor.GetColumnIndex(proj[0]));
-                        cursor.Close();
+                        if (cursor != null && cursor.MoveToFirst())
+                        {
+                            FilePath = cursor.GetString(cursor.GetColumnIndex(proj[0]));
+                        }
+                        cursor?.Close();
                     }
-                    compressAndGenImage(BitmapFactory.DecodeFile(FilePath), fileName, 200);
+                    Bitmap bitmap = BitmapFactory.DecodeFile(FilePath);
+                    if (bitmap == null)
+                    {
+                        // An image that can't be read reports back with a null path, as a failed
+                        // pick does.
+                        fileName = null;
+                    }
+                    else
+                    {
+                        compressAndGenImage(bitmap, fileName, 200);
+                    }
                 }
                 Camera._callback(fileName);
 

@@ -247,7 +247,7 @@ namespace Android.Graphics
                 using (var stream = File.OpenRead(pathName))
                     return decode(stream, null);
             }
-            catch (IOException) { return null; }
+            catch (Exception) { return null; }
         }
 
         /// <summary>Reads the descriptor from its start, leaving its position as it was.</summary>

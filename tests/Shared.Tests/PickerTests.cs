@@ -187,12 +187,21 @@ namespace Shared.Tests
                 ActivityThread.AnswerActivityResult(Result.Ok, new Intent { Data = Android.Net.Uri.Parse("file://" + picked) });
                 ActivityThread.Pump();
 
+                // A picked image the media store points at that can't be read reports no file.
+                string unreadable = Path.Combine(Host.Folder, "notes.txt");
+                File.WriteAllText(unreadable, "not a picture");
+                ActivityThread.RegisterRows("content://media/external/images/media/7", new[] { "_data" }, new object[] { unreadable });
+                Camera.SelectPicture(saved.Add, "unreadable.jpg");
+                ActivityThread.Pump();
+                ActivityThread.AnswerActivityResult(Result.Ok, new Intent { Data = Android.Net.Uri.Parse("content://media/external/images/media/7") });
+                ActivityThread.Pump();
+
                 Camera.SelectPicture(saved.Add, "none.jpg");
                 ActivityThread.Pump();
                 ActivityThread.AnswerActivityResult(Result.Canceled, null);
                 ActivityThread.Pump();
 
-                Assert.Equal(new[] { Application.RootPath + "photo.jpg", Application.RootPath + "picked.jpg", null }, saved);
+                Assert.Equal(new[] { Application.RootPath + "photo.jpg", Application.RootPath + "picked.jpg", null, null }, saved);
                 var result = BitmapFactory.DecodeFile(saved[0]);
                 Assert.Equal((1080, 593), (result.Width, result.Height));
                 Assert.True(new FileInfo(saved[0]).Length <= 200 * 1024);
