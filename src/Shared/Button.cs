@@ -64,7 +64,8 @@ namespace Shared
         {
             get
             {
-                return currentButton.TextSize;
+                // Android's TextSize is in pixels; the setter takes sp.
+                return currentButton.TextSize / Application.Activity.Resources.DisplayMetrics.ScaledDensity;
             }
             set
             {
@@ -249,9 +250,9 @@ namespace Shared
                 {
                     if (imageBytes != null)
                     {
-                        // Raw image bytes win over paths and colors; returning here means the text
-                        // color is not reset.
+                        // Raw image bytes win over paths and colors.
                         AndroidView.Background = Bytes2Drawable(imageBytes);
+                        TextColor = textColor;
                         return;
                     }
                     else

@@ -88,10 +88,10 @@ namespace Shared
                 //可操作 & 回调
                 if (bitmapTemp != null && (_view as ColorPicker).ColorChaged != null)
                 {
-                    // Maps view coordinates to bitmap pixels and clamps them to the bitmap edge.
+                    // Maps view coordinates to bitmap pixels and clamps them to the bitmap edges.
                     // Example: view 300 px wide, bitmap 150, touch at 299 gives x 149.
-                    int x = Math.Abs((int)(e.GetX() * bitmapTemp.Width / Width));
-                    int y = Math.Abs((int)(e.GetY() * bitmapTemp.Height / Height));
+                    int x = Math.Max(0, (int)(e.GetX() * bitmapTemp.Width / Width));
+                    int y = Math.Max(0, (int)(e.GetY() * bitmapTemp.Height / Height));
                     if (bitmapTemp.Width <= x) { x = bitmapTemp.Width - 1; }
                     if (bitmapTemp.Height <= y) { y = bitmapTemp.Height - 1; }
                     int pixel = bitmapTemp.GetPixel(x, y);

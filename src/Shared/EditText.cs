@@ -144,9 +144,9 @@ namespace Shared
         {
             get
             {
-                // Android returns TextSize in raw pixels, but the setter takes sp. So reading the
-                // value back gives a different number on any screen whose scale is not 1.
-                return currentAndroidEditText.TextSize;
+                // Android returns TextSize in raw pixels, but the setter takes sp, so the pixels
+                // are turned back into sp.
+                return currentAndroidEditText.TextSize / Application.Activity.Resources.DisplayMetrics.ScaledDensity;
             }
             set
             {
@@ -242,21 +242,20 @@ namespace Shared
                 }
                 else
                 {
-                    currentAndroidEditText.InputType = Android.Text.InputTypes.TextVariationPassword | Android.Text.InputTypes.ClassText;
+                    currentAndroidEditText.InputType = Android.Text.InputTypes.ClassText;
                 }
 
             }
         }
 
         /// <summary>
-        /// The getter reports false only when InputType equals exactly
-        /// TextVariationVisiblePassword. Any other input type reads as secure.
+        /// The getter reports true only for the password input type that the setter writes.
         /// </summary>
         public bool SecureTextEntry
         {
             get
             {
-                return currentAndroidEditText.InputType == Android.Text.InputTypes.TextVariationVisiblePassword ? false : true;
+                return currentAndroidEditText.InputType == (Android.Text.InputTypes.TextVariationPassword | Android.Text.InputTypes.ClassText);
             }
             set
             {
@@ -266,7 +265,7 @@ namespace Shared
                 }
                 else
                 {
-                    currentAndroidEditText.InputType = Android.Text.InputTypes.TextVariationVisiblePassword;
+                    currentAndroidEditText.InputType = Android.Text.InputTypes.TextVariationVisiblePassword | Android.Text.InputTypes.ClassText;
                 }
             }
         }

@@ -119,7 +119,7 @@ namespace Shared
             
             }  }
 
-        public float TextSize { get => currentAndroidEditText.TextSize;
+        public float TextSize { get => currentAndroidEditText.TextSize / Application.Activity.Resources.DisplayMetrics.ScaledDensity;
             set {  currentAndroidEditText.SetTextSize(ComplexUnitType.Sp, value); }
         }
 
@@ -191,9 +191,8 @@ namespace Shared
 
         public bool SecureTextEntry
         {
-            // Any input type other than visible-password text counts as secure, including the
-            // default type the field starts with.
-            get => currentAndroidEditText.InputType != (InputTypes.ClassText | InputTypes.TextVariationVisiblePassword);
+            // Only the password text type that the setter writes counts as secure.
+            get => currentAndroidEditText.InputType == (InputTypes.ClassText | InputTypes.TextVariationPassword);
             set
             {
                 if (value)
@@ -396,10 +395,9 @@ namespace Shared
         public string UnSelectedImagePath { get; set; }
 
         /// <summary>
-        /// maxLines is only applied to multi-line fields, and its default of 0 also applies for
-        /// those.
+        /// maxLines is only applied to multi-line fields; without it they have no line limit.
         /// </summary>
-        public void SetSingleLine(bool bSingle, int maxLines = 0)
+        public void SetSingleLine(bool bSingle, int maxLines = int.MaxValue)
         {
             currentAndroidEditText.SetSingleLine(bSingle);
             if (!bSingle)
@@ -413,11 +411,11 @@ namespace Shared
 
         public void HideSoftInput()
         {
-	        // Hides the keyboard using the window of the latest instance; if none exists it
-	        // toggles the keyboard instead.
+	        // Hides the keyboard using this field's window; if no instance exists it toggles the
+	        // keyboard instead.
 	        var inputMethodManager = Application.Activity.GetSystemService(Android.Content.Context.InputMethodService) as InputMethodManager;
             if (Instance != null)
-                inputMethodManager.HideSoftInputFromWindow(Instance.AndroidView.WindowToken, HideSoftInputFlags.None);
+                inputMethodManager.HideSoftInputFromWindow(AndroidView.WindowToken, HideSoftInputFlags.None);
             else
                 inputMethodManager.ToggleSoftInput(0, HideSoftInputFlags.NotAlways);
 

@@ -116,9 +116,8 @@ namespace Shared
 
         public float TextSize {
             get
-            { return (this.AndroidView as MyLoading).textView.TextSize; }
-            // The setter takes sp, while the getter returns the TextView size in pixels, so
-            // reading back a value set here differs on most screens.
+            { return (this.AndroidView as MyLoading).textView.TextSize / Application.Activity.Resources.DisplayMetrics.ScaledDensity; }
+            // The setter takes sp; the getter turns the TextView size in pixels back into sp.
             set { (this.AndroidView as MyLoading).textView.SetTextSize(Android.Util.ComplexUnitType.Sp, value); }
         }
     }

@@ -81,13 +81,12 @@ namespace Shared
                     button.Click += delegate
                     {
                         ((Android.Views.ViewGroup)tempScrolView.Parent).RemoveView(tempScrolView);
-                        // Text is updated only when a handler is attached; without one, picking an
-                        // item just closes the popup.
+                        // The handler, when attached, hears of the pick before the text changes.
                         if (SelectedItemChanged != null)
                         {
                             SelectedItemChanged(this, (int)button.Tag);
-                            Text = AdapterStr[(int)button.Tag];
                         }
+                        Text = AdapterStr[(int)button.Tag];
                     };
                     tempBottomLayout.AddView(button, new Android.Views.ViewGroup.LayoutParams(tempBottomLayout.LayoutParameters.Width, DensityUtil.Dip2Px(bottomHeght)));
                     if (i != AdapterStr.Length - 1)

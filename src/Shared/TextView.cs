@@ -22,11 +22,11 @@ namespace Shared
 
         public float TextSize
         {
-            get { return currentAndroidTextView.TextSize; }
+            // The size is set in sp, and Android's TextSize, which is in pixels, is turned back
+            // into sp.
+            get { return currentAndroidTextView.TextSize / Application.Activity.Resources.DisplayMetrics.ScaledDensity; }
             set
             {
-                // The size is set in sp, but the getter returns Android's TextSize, which is in
-                // pixels, so reading it back gives a different number.
                 currentAndroidTextView.SetTextSize(Android.Util.ComplexUnitType.Sp, value);
             }
         }

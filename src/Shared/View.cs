@@ -180,7 +180,8 @@ namespace Shared
         /// <summary>
         /// Reapplies every stored value in this order: size first, because Gravity reads Width and
         /// Height to place the view, then animation and corner radius. Radius is replayed from
-        /// tempRadius, because radius itself is only updated while attached.
+        /// tempRadius, because radius itself is only updated while attached; per-corner radii
+        /// set by SetCornerWithSameRadius stay.
         /// </summary>
         public virtual void Refresh()
         {
@@ -188,7 +189,8 @@ namespace Shared
             Height = height;
             Gravity = gravity;
             Animate = animate;
-            Radius = tempRadius;
+            if (!IsSetAloneRadius)
+                Radius = tempRadius;
         }
 
         public string Name { get; set; }
@@ -400,19 +402,23 @@ namespace Shared
                                 // timer left over from an earlier press finds it was replaced.
                                 // Any exception from Start is swallowed, and then no long press
                                 // is raised for this touch.
+                                int downX = (int)e.GetX(), downY = (int)e.GetY();
                                 thread = new Thread(() =>
                                 {
                                     // Long press triggers after 800 ms without an Up or Cancel.
-                                    // The handler runs on the main thread and reads the
-                                    // coordinates from the Down event that was captured.
+                                    // The handler runs on the main thread with the coordinates
+                                    // read at the Down, as the event itself is recycled by then.
+                                    // The lock keeps an Up from slipping in between the check and
+                                    // longClicked.
                                     Thread.Sleep(800);
+                                    lock (this)
                                     if (!isUp && thread == Thread.CurrentThread)
                                     {
                                         longClicked = true;
                                         Application.RunOnMainThread(() => MouseLongEventHandler.Invoke(this, new MouseEventArgs
                                         {
-                                            X = (int)e.GetX(),
-                                            Y = (int)e.GetY()
+                                            X = downX,
+                                            Y = downY
                                         }));
                                     }
                                 })
@@ -436,7 +442,7 @@ namespace Shared
                     break;
                 case MotionEventActions.Up:
                     {
-                        isUp = true;
+                        lock (this) isUp = true;
                         // After a long press has fired, the release raises neither the up nor the
                         // up-outside event.
                         if (!longClicked)
@@ -560,10 +566,9 @@ namespace Shared
 
                         case Animate.Rotation:
                             {
-                                // The pivot is the view's centre in parent coordinates, taken from
-                                // X and Y at the moment of assignment. It makes one turn every 16
-                                // seconds and repeats forever.
-                                AndroidView.Animation = new RotateAnimation(0.0f, 359f, X + Width / 2f, Y + Height / 2f)
+                                // The pivot is the view's centre in its own coordinates. It makes
+                                // one turn every 16 seconds and repeats forever.
+                                AndroidView.Animation = new RotateAnimation(0.0f, 359f, Width / 2f, Height / 2f)
                                 {
                                     Duration = 16000,
                                     RepeatCount = -1,
@@ -600,7 +605,7 @@ namespace Shared
 
         protected bool Background(string filePath, Android.Views.View view)
         {
-            AndroidView.Background = getDrawable(filePath);
+            view.Background = getDrawable(filePath);
             return view.Background != null;
         }
 
@@ -963,9 +968,10 @@ namespace Shared
 
         static Android.Graphics.Bitmap readBitmapFromFileDescriptor(String filePath, int width, int height)
         {
+            Java.IO.FileInputStream fs = null;
             try
             {
-                Java.IO.FileInputStream fs = new Java.IO.FileInputStream(filePath);
+                fs = new Java.IO.FileInputStream(filePath);
                 //只读取图片的宽高
                 Android.Graphics.BitmapFactory.Options options = new Android.Graphics.BitmapFactory.Options();
                 options.InJustDecodeBounds = true;
@@ -993,6 +999,10 @@ namespace Shared
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                fs?.Close();
             }
             return null;
         }

@@ -21,7 +21,7 @@ namespace Shared.Tests
                 var button = Host.Show(new Button { Width = 300, Height = 100, TextID = 1, TextSize = 10, TextColor = 0xFF102030, IsBold = true, IsMoreLines = true, TextAlignment = TextAlignment.CenterLeft, Padding = new Padding(1, 2, 3, 4) });
                 var native = (Android.Widget.Button)button.AndroidView;
                 Assert.Equal("Open", native.Text);
-                Assert.Equal(30, native.TextSize);
+                Assert.Equal((30, 10), (native.TextSize, button.TextSize));
                 Assert.Equal(unchecked((int)0xFF102030), native.CurrentTextColor);
                 Assert.True(native.Typeface.IsBold);
                 Assert.Equal(int.MaxValue, native.MaxLines);
@@ -87,7 +87,7 @@ namespace Shared.Tests
                 label.TextID = 2;
                 label.Text = "Welcome";
                 Assert.Equal(("Welcome", 1), (native.Text, changes));
-                Assert.Equal((36f, unchecked((int)0x80FFFFFF), int.MaxValue), (native.TextSize, native.CurrentTextColor, native.MaxLines));
+                Assert.Equal((36f, 12f, unchecked((int)0x80FFFFFF), int.MaxValue), (native.TextSize, label.TextSize, native.CurrentTextColor, native.MaxLines));
 
                 var seen = new List<string>();
                 label.MouseDownEventHandler += (s, e) => seen.Add($"down {e.X},{e.Y}");
@@ -114,6 +114,9 @@ namespace Shared.Tests
                 Assert.Equal(InputTypes.ClassText | InputTypes.TextVariationPassword, native.InputType);
                 input.IsNumberKeyboardType = true;
                 Assert.Equal(InputTypes.ClassNumber, native.InputType);
+                input.IsNumberKeyboardType = false;
+                Assert.Equal(InputTypes.ClassText, native.InputType);
+                Assert.Equal(Application.FontSize, input.TextSize);
 
                 input.Text = null;
                 Assert.Equal("", input.Text);
@@ -176,7 +179,9 @@ namespace Shared.Tests
                 var typed = new List<string>();
                 input.TextChangeEventHandler += (view, text) => typed.Add(text);
                 native.Text = "line 1\nline 2";
-                Assert.Equal(("Notes", int.MaxValue), (native.Hint, native.MaxLines));
+                Assert.Equal(("Notes", int.MaxValue, 14f), (native.Hint, native.MaxLines, input.TextSize));
+                input.SetSingleLine(false);
+                Assert.Equal(int.MaxValue, native.MaxLines);
                 Assert.Equal(new[] { "line 1\nline 2" }, typed);
 
                 input.Foucs = true;
@@ -203,6 +208,7 @@ namespace Shared.Tests
             {
                 var image = Host.Show(new ImageView { Width = 64, Height = 64, ImagePath = "Phone/Logo.png", Radius = 6 });
                 var native = (Android.Widget.ImageView)image.AndroidView;
+                Assert.Equal(0, Host.OpenHandles(Application.RootPath + "Phone/Logo.png"));
                 Assert.Equal(unchecked((int)0xFFF06020), ((BitmapDrawable)native.Drawable).Bitmap.GetPixel(7, 7));
                 Assert.Equal(6u, image.Radius);
 
@@ -307,7 +313,7 @@ namespace Shared.Tests
                 loading.Start("Saving");
                 ActivityThread.Pump();
                 var text = ((MyLoading)loading.AndroidView).textView;
-                Assert.Equal(("Saving", unchecked((int)0xFF00FF00), 60f), (text.Text, text.CurrentTextColor, text.TextSize));
+                Assert.Equal(("Saving", unchecked((int)0xFF00FF00), 60f, 20f), (text.Text, text.CurrentTextColor, text.TextSize, loading.TextSize));
                 Assert.Equal(unchecked((int)0xC0102030), ((GradientDrawable)((Android.Views.View)text.Parent).Background).FillColor);
                 Host.Tap(button.AndroidView);
                 Assert.Equal(0, ups);

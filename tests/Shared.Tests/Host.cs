@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Android.App;
@@ -121,6 +122,10 @@ namespace Shared.Tests
             ActivityThread.Pump();
             return view;
         }
+
+        /// <summary>How many of this process's open file descriptors point at the file.</summary>
+        public static int OpenHandles(string path) =>
+            new DirectoryInfo("/proc/self/fd").GetFiles().Count(fd => fd.LinkTarget == Path.GetFullPath(path));
 
         /// <summary>Where the view's point (x, y) is on the screen.</summary>
         public static (float X, float Y) OnScreen(Android.Views.View view, float x, float y)
