@@ -125,8 +125,8 @@ namespace Shared
             }
             set
             {
-                // The bound allows value equal to ChildrenCount, one past the last page.
-                if (value < 0 || ChildrenCount < value)
+                // Values outside the pages, such as -1 or ChildrenCount, are ignored.
+                if (value < 0 || ChildrenCount <= value)
                 {
                     return;
                 }

@@ -214,7 +214,8 @@ namespace Shared
                                     LeftToRightAction?.Invoke();
                                 }
                             }
-                            return true;
+                            // A move within the slop leaves the touch with the child.
+                            return isActioned;
                         }
                         else if (4 < System.Math.Abs(changeY))
                         {

@@ -225,6 +225,12 @@ namespace Shared
 
             public override bool OnTouchEvent(MotionEvent e)
             {
+                // When no child took the down, the rest of the gesture comes only here, not
+                // through OnInterceptTouchEvent, which already gave the down to the detector.
+                if (Shared.AndroidView.IsLive(this) && e.Action != MotionEventActions.Down)
+                {
+                    mGesture.OnTouchEvent(e);
+                }
                 // Once a gesture has been recognised as a fling, the rest of its events are not
                 // passed on as normal touches.
                 if (Shared.AndroidView.IsLive(this) && !isFling)

@@ -31,9 +31,20 @@ namespace Shared.Tests
                     string name = "row " + i;
                     row.OpenMenuAction += () => opened.Add(name);
                 }
+                var content = new Button { Width = 300, Height = 150 };
+                int ups = 0;
+                content.MouseUpEventHandler += (s, e) => ups++;
+                rows[0].AddChidren(content);
                 ActivityThread.Pump();
                 rows[0].LineColor = 0x80112233;
                 Assert.Equal(unchecked((int)0x80112233), ((ColorDrawable)((Android.Views.ViewGroup)rows[0].AndroidView).GetChildAt(3).Background).Color);
+
+                // A tap that jitters less than the touch slop stays with the row's content.
+                var (x, y) = Host.OnScreen(content, 150, 75);
+                ActivityThread.Touch(MotionEventActions.Down, x, y);
+                ActivityThread.Touch(MotionEventActions.Move, x + 5, y);
+                ActivityThread.Touch(MotionEventActions.Up, x + 5, y);
+                Assert.Equal(1, ups);
 
                 Host.Drag(rows[0], 900, 75, 600, 75, 300);
                 Assert.True(rows[0].IsShowRight);
@@ -58,7 +69,8 @@ namespace Shared.Tests
             Host.Run(() =>
             {
                 var row = Host.Show(new SwipeLayout { Width = 1080, Height = 150 });
-                row.AddChidren(new Button { Width = 1080, Height = 150 });
+                // The first fling starts right of the button, where no child takes the touch.
+                row.AddChidren(new Button { Width = 600, Height = 150 });
                 row.AddRightView(new Button { Text = "Delete" });
                 row.AddLeftView(new Button { Text = "Mark" });
                 row.LineColor = 0xFF0000FF;
