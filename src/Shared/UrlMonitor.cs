@@ -21,6 +21,11 @@ namespace Shared
         }
 
         bool isStarted;
+        // Each Start counts up, so a loop left over from before a Stop ends instead of running
+        // beside the new one.
+        int loops;
+        // The frame shown now, recycled when the next one replaces it.
+        Bitmap shownFrame;
 
         //url
         public string URL;
@@ -35,9 +40,10 @@ namespace Shared
             }
 
             isStarted = true;
+            int loop = ++loops;
             Task.Run(() =>
             {
-                while (isStarted)
+                while (isStarted && loop == loops)
                 {
                     System.Threading.Thread.Sleep(100);
                     try
@@ -76,6 +82,8 @@ namespace Shared
                                 // The swallowed exceptions mean a failed frame is skipped and the
                                 // loop keeps polling.
                                 AndroidView.Background = background;
+                                shownFrame?.Recycle();
+                                shownFrame = background.Bitmap;
                             }
                             catch { }
                         });

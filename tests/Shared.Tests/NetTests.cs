@@ -47,6 +47,19 @@ namespace Shared.Tests
             Assert.StartsWith("HTTP/1.1 200 OK\n", index);
             Assert.Contains("Android Webserver", index);
             Assert.Equal("HTTP/1.1 200 OK\nServer: AndroidWebserver/1.0\nContent-Length: 6\nConnection: close\nContent-Type: text/html; charset=iso-8859-1\n\nHello!", get("/hello.txt"));
+            Assert.Equal(0, Host.OpenHandles(webRoot + "hello.txt"));
+
+            // A client that leaves in the middle of a large file is closed and dropped from the list.
+            File.WriteAllBytes(webRoot + "large.bin", new byte[32 << 20]);
+            int clients;
+            lock (com.renveto.on.Server.clientList) clients = com.renveto.on.Server.clientList.Count;
+            using (var client = new TcpClient("127.0.0.1", com.renveto.on.Server.Port) { LingerState = new LingerOption(true, 0) })
+            {
+                var request = Encoding.ASCII.GetBytes("GET /large.bin HTTP/1.1\r\n\r\n");
+                client.GetStream().Write(request, 0, request.Length);
+                client.GetStream().ReadByte();
+            }
+            Assert.True(SpinWait.SpinUntil(() => { lock (com.renveto.on.Server.clientList) return com.renveto.on.Server.clientList.Count == clients; }, 5000));
 
             string forbidden = get("/../x");
             Assert.StartsWith("HTTP/1.1 403 Forbidden\n", forbidden);
@@ -194,6 +207,8 @@ namespace Shared.Tests
                     Assert.True(ActivityThread.PumpUntil(() => monitor.AndroidView.Background != null));
                     var frame = ((Android.Graphics.Drawables.BitmapDrawable)monitor.AndroidView.Background).Bitmap;
                     Assert.Equal((20, 40), (frame.Width, frame.Height));
+                    Assert.True(ActivityThread.PumpUntil(() => ((Android.Graphics.Drawables.BitmapDrawable)monitor.AndroidView.Background).Bitmap != frame));
+                    Assert.True(frame.IsRecycled);
                     monitor.Stop();
                     ActivityThread.PumpFor(300);
                     int requests;

@@ -57,6 +57,7 @@ namespace Shared.Other
                     toClient.Close();
                 }
                 catch (System.Exception) { }
+                return;
             }
 
 
@@ -151,7 +152,11 @@ namespace Shared.Other
                 com.renveto.on.Server.remove(toClient);
                 toClient.Close();
             }
-            catch (System.Exception) { }
+            catch (System.Exception)
+            {
+                com.renveto.on.Server.remove(toClient);
+                toClient.Close();
+            }
         }
 
         /*
@@ -181,7 +186,7 @@ namespace Shared.Other
 
             Android.Util.Log.Debug("Webserver", "Got " + dokument);
 
-            dokument = dokument.Replace("/+", "/");
+            dokument = System.Text.RegularExpressions.Regex.Replace(dokument, "/+", "/");
 
             if (!isMusic)
                 dokument = resolveInDocumentRoot(dokument);
@@ -226,6 +231,7 @@ namespace Shared.Other
                     while ((n = entrada.Read(buffer)) != -1) {
                         baos.Write(buffer, 0, n);
                     }
+                    entrada.Close();
                     baos.Flush();
                     documentText = documentText.Replace("%length%", baos.Size().ToString());
                     salida.Write(System.Text.Encoding.UTF8.GetBytes(documentText));//写入header
@@ -247,6 +253,8 @@ namespace Shared.Other
             }
             catch (System.Exception)
             {
+                com.renveto.on.Server.remove(toClient);
+                toClient.Close();
             }
         }
 

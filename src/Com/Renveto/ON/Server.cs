@@ -39,11 +39,11 @@ namespace com.renveto.on
 					// Blocks until a client connects; closing the listener makes it throw, which
 					// lets the loop re-check running.
 					Java.Net.Socket lhs = listener.Accept();
+					// The list is static and handlers call remove from their own threads, so it is
+					// locked, and the socket is listed before its handler starts.
+					lock (clientList) clientList.Add (lhs);
 					var t = new Shared.Other.ServerHandler(documentRoot, context, lhs);
 					t.Start();
-					// The list is static and not locked, while handlers may call remove from their
-					// own threads.
-					clientList.Add (lhs);
 				}
 				catch (System.Exception e)
 				{
@@ -68,7 +68,7 @@ namespace com.renveto.on
 
 		public static void remove(Java.Net.Socket s)
 		{
-			clientList.Remove (s);
+			lock (clientList) clientList.Remove (s);
 		}
 	}
 }
