@@ -1,5 +1,0 @@
-using Android.Runtime;
-
-namespace Com.Tencent.MM.Sdk.Platformtools
-{
-}
