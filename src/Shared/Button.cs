@@ -191,13 +191,13 @@ namespace Shared
                 // and used when selection ends.
                 if (IsSelected)
                     return;
-                // The low byte goes into the red slot and the third byte into blue, e.g.
-                // 0xff0000ff comes out as Argb(255, 0, 0, 255).
-                byte b1 = (byte)(textColor / 256 / 256 % 256);
-                byte g1 = (byte)(textColor / 256 % 256);
-                byte r1 = (byte)(textColor % 256);
-                byte a1 = (byte)(textColor / 256 / 256 / 256 % 256);
-                currentButton.SetTextColor(Android.Graphics.Color.Argb((int)a1, (int)b1, (int)g1, (int)r1));
+                // The colour is read as 0xAARRGGBB, e.g. 0xff0000ff comes out as Argb(255, 0, 0,
+                // 255), opaque blue.
+                byte red = (byte)(textColor / 256 / 256 % 256);
+                byte green = (byte)(textColor / 256 % 256);
+                byte blue = (byte)(textColor % 256);
+                byte alpha = (byte)(textColor / 256 / 256 / 256 % 256);
+                currentButton.SetTextColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
 
@@ -212,11 +212,11 @@ namespace Shared
                 selecteTextColor = value;
                 if (!IsSelected)
                     return;
-                byte b1 = (byte)(selecteTextColor / 256 / 256 % 256);
-                byte g1 = (byte)(selecteTextColor / 256 % 256);
-                byte r1 = (byte)(selecteTextColor % 256);
-                byte a1 = (byte)(selecteTextColor / 256 / 256 / 256 % 256);
-                currentButton.SetTextColor(Android.Graphics.Color.Argb((int)a1, (int)b1, (int)g1, (int)r1));
+                byte red = (byte)(selecteTextColor / 256 / 256 % 256);
+                byte green = (byte)(selecteTextColor / 256 % 256);
+                byte blue = (byte)(selecteTextColor % 256);
+                byte alpha = (byte)(selecteTextColor / 256 / 256 / 256 % 256);
+                currentButton.SetTextColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
 
@@ -382,19 +382,19 @@ namespace Shared
                 }
 
                 {
-                    byte b1 = (byte)(BorderColor / 256 / 256 % 256);
-                    byte g1 = (byte)(BorderColor / 256 % 256);
-                    byte r1 = (byte)(BorderColor % 256);
-                    byte a1 = (byte)(BorderColor / 256 / 256 / 256 % 256);
+                    byte red = (byte)(BorderColor / 256 / 256 % 256);
+                    byte green = (byte)(BorderColor / 256 % 256);
+                    byte blue = (byte)(BorderColor % 256);
+                    byte alpha = (byte)(BorderColor / 256 / 256 / 256 % 256);
                     // Border width is in pixels and uses the same byte order as the fill color.
-                    g.SetStroke((int)BorderWidth, Android.Graphics.Color.Argb((int)a1, (int)b1, (int)g1, (int)r1));
+                    g.SetStroke((int)BorderWidth, Android.Graphics.Color.Argb(alpha, red, green, blue));
                 }
                 {
-                    byte b1 = (byte)(selectedBackgroundColor / 256 / 256 % 256);
-                    byte g1 = (byte)(selectedBackgroundColor / 256 % 256);
-                    byte r1 = (byte)(selectedBackgroundColor % 256);
-                    byte a1 = (byte)(selectedBackgroundColor / 256 / 256 / 256 % 256);
-                    g.SetColor(Android.Graphics.Color.Argb((int)a1, (int)b1, (int)g1, (int)r1).ToArgb());
+                    byte red = (byte)(selectedBackgroundColor / 256 / 256 % 256);
+                    byte green = (byte)(selectedBackgroundColor / 256 % 256);
+                    byte blue = (byte)(selectedBackgroundColor % 256);
+                    byte alpha = (byte)(selectedBackgroundColor / 256 / 256 / 256 % 256);
+                    g.SetColor(Android.Graphics.Color.Argb(alpha, red, green, blue).ToArgb());
                 }
             }
         }

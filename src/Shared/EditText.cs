@@ -218,14 +218,13 @@ namespace Shared
             set
             {
                 placeholderTextColor = value;
-                // Colours are packed as 0xAARRGGBB. Bits 16–23, named blue here, go into the red
-                // argument of Argb, and the low byte goes into blue. Example: 0xFFEB642C gives
-                // alpha 0xFF, red 0xEB, green 0x64, blue 0x2C.
-                var blue = (byte)((placeholderTextColor / 256 / 256) % 256);
+                // Colours are packed as 0xAARRGGBB. Example: 0xFFEB642C gives alpha 0xFF, red
+                // 0xEB, green 0x64, blue 0x2C.
+                var red = (byte)((placeholderTextColor / 256 / 256) % 256);
                 var green = (byte)((placeholderTextColor / 256) % 256);
-                var red = (byte)(placeholderTextColor % 256);
+                var blue = (byte)(placeholderTextColor % 256);
                 var alpha = (byte)((placeholderTextColor / 256 / 256 / 256) % 256);
-                currentAndroidEditText.SetHintTextColor(Android.Graphics.Color.Argb(alpha, blue, green, red));
+                currentAndroidEditText.SetHintTextColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
 
@@ -331,17 +330,17 @@ namespace Shared
                 }
                 var drawable = (Android.Graphics.Drawables.GradientDrawable)AndroidView.Background;
                 drawable.SetCornerRadius(DensityUtil.Dip2Px(Radius));
-                var blue = (byte)((BorderColor / 256 / 256) % 256);
+                var red = (byte)((BorderColor / 256 / 256) % 256);
                 var green = (byte)((BorderColor / 256) % 256);
-                var red = (byte)(BorderColor % 256);
+                var blue = (byte)(BorderColor % 256);
                 var alpha = (byte)((BorderColor / 256 / 256 / 256) % 256);
                 // BorderWidth is cast to int and used as pixels, while Radius goes through Dip2Px.
-                drawable.SetStroke((int)BorderWidth, Color.Argb(alpha, blue, green, red));
-                blue = (byte)((selectedBackgroundColor / 256 / 256) % 256);
+                drawable.SetStroke((int)BorderWidth, Color.Argb(alpha, red, green, blue));
+                red = (byte)((selectedBackgroundColor / 256 / 256) % 256);
                 green = (byte)((selectedBackgroundColor / 256) % 256);
-                red = (byte)(selectedBackgroundColor % 256);
+                blue = (byte)(selectedBackgroundColor % 256);
                 alpha = (byte)((selectedBackgroundColor / 256 / 256 / 256) % 256);
-                drawable.SetColor(Color.Argb(alpha, blue, green, red).ToArgb());
+                drawable.SetColor(Color.Argb(alpha, red, green, blue).ToArgb());
             }
         }
 
@@ -360,11 +359,11 @@ namespace Shared
             set
             {
                 textColor = value;
-                var blue = (byte)((textColor / 256 / 256) % 256);
+                var red = (byte)((textColor / 256 / 256) % 256);
                 var green = (byte)((textColor / 256) % 256);
-                var red = (byte)(textColor % 256);
+                var blue = (byte)(textColor % 256);
                 var alpha = (byte)((textColor / 256 / 256 / 256) % 256);
-                currentAndroidEditText.SetTextColor(Android.Graphics.Color.Argb(alpha, blue, green, red));
+                currentAndroidEditText.SetTextColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
 

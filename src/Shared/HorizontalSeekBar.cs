@@ -36,7 +36,7 @@ namespace Shared
         public Action<View, int> ProgressChanged;
 
         /// <summary>
-        /// Packed 0xAARRGGBB. Bits 16–23 become red, as in the EditText colour properties.
+        /// Packed 0xAARRGGBB, as in the EditText colour properties.
         /// </summary>
         private uint progressColor = 0xFFEB642C;
         public uint ProgressColor
@@ -45,11 +45,11 @@ namespace Shared
             set
             {
                 progressColor = value;
-                var blue = (byte)((progressColor / 256 / 256) % 256);
+                var red = (byte)((progressColor / 256 / 256) % 256);
                 var green = (byte)((progressColor / 256) % 256);
-                var red = (byte)(progressColor % 256);
+                var blue = (byte)(progressColor % 256);
                 var alpha = (byte)((progressColor / 256 / 256 / 256) % 256);
-                progressImageView.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, blue, green, red));
+                progressImageView.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
 
@@ -60,11 +60,11 @@ namespace Shared
             set
             {
                 backgroundColor = value;
-                var blue = (byte)((backgroundColor / 256 / 256) % 256);
+                var red = (byte)((backgroundColor / 256 / 256) % 256);
                 var green = (byte)((backgroundColor / 256) % 256);
-                var red = (byte)(backgroundColor % 256);
+                var blue = (byte)(backgroundColor % 256);
                 var alpha = (byte)((backgroundColor / 256 / 256 / 256) % 256);
-                backImageView.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, blue, green, red));
+                backImageView.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
 
@@ -130,11 +130,11 @@ namespace Shared
             set
             {
                 thumbColor = value;
-                var blue = (byte)((thumbColor / 256 / 256) % 256);
+                var red = (byte)((thumbColor / 256 / 256) % 256);
                 var green = (byte)((thumbColor / 256) % 256);
-                var red = (byte)(thumbColor % 256);
+                var blue = (byte)(thumbColor % 256);
                 var alpha = (byte)((thumbColor / 256 / 256 / 256) % 256);
-                (thumbButton.Background as Android.Graphics.Drawables.GradientDrawable).SetColor((int)Android.Graphics.Color.Argb(alpha, blue, green, red));
+                (thumbButton.Background as Android.Graphics.Drawables.GradientDrawable).SetColor((int)Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
 

@@ -226,15 +226,14 @@ namespace Shared
                     }
                     GradientDrawable TDrawable = (GradientDrawable)tempLinearLayout.Background;
                     TDrawable.SetCornerRadius(DensityUtil.Dip2Px(6));
-                    // The uint is read as bytes from high to low: red, green, blue, alpha in the
-                    // low byte. For 0xFF000080 this gives red 255, green 0, blue 0, alpha 128,
-                    // which are passed to Color.Argb in the order (red, green, blue, alpha).
-                    byte green = (byte)(loadingBackgroundColor / 256 / 256 % 256);
-                    byte blue = (byte)(loadingBackgroundColor / 256 % 256);
-                    byte alphe = (byte)(loadingBackgroundColor % 256);
-                    byte red = (byte)(loadingBackgroundColor / 256 / 256 / 256 % 256);
-                    TDrawable.SetColor(Color.Argb(red, green,
-                        blue, alphe).ToArgb());
+                    // The uint is read as 0xAARRGGBB. For 0xFF000080 this gives alpha 255, red 0,
+                    // green 0, blue 128.
+                    byte red = (byte)(loadingBackgroundColor / 256 / 256 % 256);
+                    byte green = (byte)(loadingBackgroundColor / 256 % 256);
+                    byte blue = (byte)(loadingBackgroundColor % 256);
+                    byte alpha = (byte)(loadingBackgroundColor / 256 / 256 / 256 % 256);
+                    TDrawable.SetColor(Color.Argb(alpha, red,
+                        green, blue).ToArgb());
                 }
 
             }

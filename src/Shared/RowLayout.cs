@@ -20,9 +20,9 @@ namespace Shared
         AndroidRowLayout androidRowLayout;
 
         /// <summary>
-        /// Default line colour in the same 0xRRGGBBAA packing that the LineColor setter decodes.
+        /// Default line colour in the same 0xAARRGGBB packing that the LineColor setter decodes.
         /// </summary>
-        private uint lineColor = 1652654465;
+        private uint lineColor = 0x62818181;
         /// <summary>
         /// 线条颜色
         /// </summary>
@@ -35,13 +35,12 @@ namespace Shared
             set
             {
                 lineColor = value;
-                byte green = (byte)(lineColor / 256 / 256 % 256);
-                byte blue = (byte)(lineColor / 256 % 256);
-                byte alphe = (byte)(lineColor % 256);
-                byte red = (byte)(lineColor / 256 / 256 / 256 % 256);
-                // Bytes are passed to Color.Argb as (red, green, blue, alpha), using the same
-                // layout as the loading background colour.
-                lineLinearLayout.SetBackgroundColor(Color.Argb(red, green, blue, alphe));
+                byte red = (byte)(lineColor / 256 / 256 % 256);
+                byte green = (byte)(lineColor / 256 % 256);
+                byte blue = (byte)(lineColor % 256);
+                byte alpha = (byte)(lineColor / 256 / 256 / 256 % 256);
+                // The same 0xAARRGGBB layout as the loading background colour.
+                lineLinearLayout.SetBackgroundColor(Color.Argb(alpha, red, green, blue));
             }
         }
         /// <summary>

@@ -105,12 +105,12 @@ namespace Shared
                 textColor = value;
 
                 // Splits 0xAARRGGBB. Example: 0xFF102030 gives a=255, r=0x10, g=0x20, b=0x30.
-                byte z = (byte)((textColor / 256 / 256) % 256);
-                byte y = (byte)((textColor / 256) % 256);
-                byte x = (byte)(textColor % 256);
-                byte w = (byte)((textColor / 256 / 256 / 256) % 256);
+                byte r = (byte)((textColor / 256 / 256) % 256);
+                byte g = (byte)((textColor / 256) % 256);
+                byte b = (byte)(textColor % 256);
+                byte a = (byte)((textColor / 256 / 256 / 256) % 256);
 
-                currentAndroidTextView.SetTextColor(Android.Graphics.Color.Argb(w, z, y, x));
+                currentAndroidTextView.SetTextColor(Android.Graphics.Color.Argb(a, r, g, b));
             }
         }
 

@@ -149,13 +149,12 @@ namespace Shared
             {
                 progressColor = value;
                 if (!IsCanRefresh) return;
-                // The low byte is red and the third byte is blue (0xAABBGGRR); they are put back
-                // in order for Color.Argb.
-                byte blue = (byte)(progressColor / (uint)256 / (uint)256 % (uint)256);
-                byte green = (byte)(progressColor / (uint)256 % (uint)256);
-                byte red = (byte)(progressColor % (uint)256);
-                byte alpha = (byte)(progressColor / (uint)256 / (uint)256 / (uint)256 % (uint)256);
-                btnProgressColor.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, blue, green, red));
+                // The colour is read as 0xAARRGGBB.
+                byte red = (byte)(progressColor / 256 / 256 % 256);
+                byte green = (byte)(progressColor / 256 % 256);
+                byte blue = (byte)(progressColor % 256);
+                byte alpha = (byte)(progressColor / 256 / 256 / 256 % 256);
+                btnProgressColor.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
         /// <summary>
@@ -172,11 +171,11 @@ namespace Shared
                 backgroundColor = value;
 
                 if (!IsCanRefresh) return;
-                byte blue = (byte)(backgroundColor / (uint)256 / (uint)256 % (uint)256);
-                byte green = (byte)(backgroundColor / (uint)256 % (uint)256);
-                byte red = (byte)(backgroundColor % (uint)256);
-                byte alpha = (byte)(backgroundColor / (uint)256 / (uint)256 / (uint)256 % (uint)256);
-                btnBackgroundColor.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, blue, green, red));
+                byte red = (byte)(backgroundColor / 256 / 256 % 256);
+                byte green = (byte)(backgroundColor / 256 % 256);
+                byte blue = (byte)(backgroundColor % 256);
+                byte alpha = (byte)(backgroundColor / 256 / 256 / 256 % 256);
+                btnBackgroundColor.SetBackgroundColor(Android.Graphics.Color.Argb(alpha, red, green, blue));
             }
         }
         /// <summary>
@@ -193,11 +192,11 @@ namespace Shared
                 thumbColor = value;
                 GradientDrawable gradientDrawable = new GradientDrawable();
                 gradientDrawable.SetCornerRadius(DensityUtil.Dip2Px(12));
-                byte blue = (byte)(thumbColor / (uint)256 / (uint)256 % (uint)256);
-                byte green = (byte)(thumbColor / (uint)256 % (uint)256);
-                byte red = (byte)(thumbColor % (uint)256);
-                byte alpha = (byte)(thumbColor / (uint)256 / (uint)256 / (uint)256 % (uint)256);
-                gradientDrawable.SetColor(Android.Graphics.Color.Argb(alpha, blue, green, red).ToArgb());
+                byte red = (byte)(thumbColor / 256 / 256 % 256);
+                byte green = (byte)(thumbColor / 256 % 256);
+                byte blue = (byte)(thumbColor % 256);
+                byte alpha = (byte)(thumbColor / 256 / 256 / 256 % 256);
+                gradientDrawable.SetColor(Android.Graphics.Color.Argb(alpha, red, green, blue).ToArgb());
                 btnThum.Background = gradientDrawable;
             }
         }
@@ -291,9 +290,9 @@ namespace Shared
         /// </summary>
         public int SleepTime;
 
-        uint progressColor = 2566914201u;
-        uint backgroundColor = (uint)4294967295;
-        uint thumbColor = 4294967295;
+        uint progressColor = 0x99000099;
+        uint backgroundColor = 0xFFFFFFFF;
+        uint thumbColor = 0xFFFFFFFF;
 
         public override void Refresh()
         {

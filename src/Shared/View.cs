@@ -792,20 +792,19 @@ namespace Shared
                 {
                     background.SetCornerRadius(Radius);
                 }
-                // Bytes are taken low to high as r, g, b, a, with r lowest, and passed to Argb in
-                // the order b, g, r. The colour is therefore read as 0xAARRGGBB, e.g. 0xFF323232
-                // gives alpha 255 and grey 0x32.
-                byte b = (byte)((BorderColor / 256 / 256) % 256);
+                // The colours are read as 0xAARRGGBB, e.g. 0xFF323232 gives alpha 255 and grey
+                // 0x32.
+                byte r = (byte)((BorderColor / 256 / 256) % 256);
                 byte g = (byte)((BorderColor / 256) % 256);
-                byte r = (byte)(BorderColor % 256);
+                byte b = (byte)(BorderColor % 256);
                 byte a = (byte)(BorderColor / 256 / 256 / 256 % 256);
                 // The stroke width is used directly in pixels, with no dip conversion.
-                background.SetStroke((int)BorderWidth, Android.Graphics.Color.Argb(a, b, g, r));
-                b = (byte)((backgroundColor / 256 / 256) % 256);
+                background.SetStroke((int)BorderWidth, Android.Graphics.Color.Argb(a, r, g, b));
+                r = (byte)((backgroundColor / 256 / 256) % 256);
                 g = (byte)((backgroundColor / 256) % 256);
-                r = (byte)(backgroundColor % 256);
+                b = (byte)(backgroundColor % 256);
                 a = (byte)(backgroundColor / 256 / 256 / 256 % 256);
-                background.SetColor(Android.Graphics.Color.Argb(a, b, g, r).ToArgb());
+                background.SetColor(Android.Graphics.Color.Argb(a, r, g, b).ToArgb());
             }
         }
         private float topLeftRadius = 0.0f;
