@@ -143,11 +143,11 @@ public class ViewFlow: Android.Widget.FrameLayout
 			case MotionEventActions.Move:
 				{
 					// Positive when the finger moves left, which scrolls toward the next page.
-					int num = (int)(this.lastMotionX - x);
-					int num2 = (int)(this.lastMotionY - y);
+					int deltaX = (int)(this.lastMotionX - x);
+					int deltaY = (int)(this.lastMotionY - y);
 					// A drag begins only past the touch slop, and only when the move is more
 					// horizontal than vertical.
-					if (Math.Abs(num) > this.mTouchSlop && Math.Abs(num2) < Math.Abs(num))
+					if (Math.Abs(deltaX) > this.mTouchSlop && Math.Abs(deltaY) < Math.Abs(deltaX))
 					{
 						if (!isFirst)
 						{
@@ -159,25 +159,25 @@ public class ViewFlow: Android.Widget.FrameLayout
 					{
 						this.lastMotionX = x;
 						int scrollX = this.ScrollX;
-						if (num < 0)
+						if (deltaX < 0)
 						{
 							if (scrollX > 0)
 							{
 								// Clamped so ScrollX never goes below 0. At ScrollX 30, a move of
 								// -50 scrolls by -30.
-								this.ScrollBy(Math.Max(-scrollX, num), 0);
+								this.ScrollBy(Math.Max(-scrollX, deltaX), 0);
 							}
 						}
-						else if (num > 0)
+						else if (deltaX > 0)
 						{
 							// Room left before the last child's right edge, less padding and
 							// fading edge, reaches the right side. Right 3000, no padding or fade,
 							// ScrollX 1900 and width 1000 give 100, so a move of 150 scrolls by
 							// 100.
-							int num3 = this.lastChildRight - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.Width;
-							if (num3 > 0)
+							int availableToScroll = this.lastChildRight - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.Width;
+							if (availableToScroll > 0)
 							{
-								this.ScrollBy(Math.Min(num3, num), 0);
+								this.ScrollBy(Math.Min(availableToScroll, deltaX), 0);
 							}
 						}
 						return true;
@@ -190,13 +190,13 @@ public class ViewFlow: Android.Widget.FrameLayout
 					{
 						// Pixels per second, capped at the system maximum fling speed. A positive
 						// XVelocity means the finger moved right, toward the previous page.
-						this.mVelocityTracker.ComputeCurrentVelocity(1000, (float)this.mMaximumVelocity);
+						this.mVelocityTracker.ComputeCurrentVelocity(1000, this.mMaximumVelocity);
 						float xVelocity = this.mVelocityTracker.XVelocity;
-						if (xVelocity > (float)ViewFlow.snapVelocity && this.mCurrentScreen > 0)
+						if (xVelocity > ViewFlow.snapVelocity && this.mCurrentScreen > 0)
 						{
 							this.snapToScreen(this.mCurrentScreen - 1, true);
                         }
-						else if (xVelocity < (float)(-(float)ViewFlow.snapVelocity) && this.mCurrentScreen < this.ChildCount - 1)
+						else if (xVelocity < -ViewFlow.snapVelocity && this.mCurrentScreen < this.ChildCount - 1)
 						{
 							this.snapToScreen(this.mCurrentScreen + 1, true);
 						}
@@ -266,9 +266,9 @@ public class ViewFlow: Android.Widget.FrameLayout
 				}
 			case MotionEventActions.Move:
 				{
-					int num = (int)(this.lastMotionX - x);
-					int num2 = (int)(this.lastMotionY - y);
-					if (Math.Abs(num) > this.mTouchSlop && Math.Abs(num2) < Math.Abs(num))
+					int deltaX = (int)(this.lastMotionX - x);
+					int deltaY = (int)(this.lastMotionY - y);
+					if (Math.Abs(deltaX) > this.mTouchSlop && Math.Abs(deltaY) < Math.Abs(deltaX))
 					{
 						if (!isFirst)
 						{
@@ -280,19 +280,19 @@ public class ViewFlow: Android.Widget.FrameLayout
 					{
 						this.lastMotionX = x;
 						int scrollX = this.ScrollX;
-						if (num < 0)
+						if (deltaX < 0)
 						{
 							if (scrollX > 0)
 							{
-								this.ScrollBy(Math.Max(-scrollX, num), 0);
+								this.ScrollBy(Math.Max(-scrollX, deltaX), 0);
 							}
 						}
-						else if (num > 0)
+						else if (deltaX > 0)
 						{
-							int num3 = this.lastChildRight - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.screenWidth;
-							if (num3 > 0)
+							int availableToScroll = this.lastChildRight - this.PaddingRight - this.HorizontalFadingEdgeLength - scrollX - this.screenWidth;
+							if (availableToScroll > 0)
 							{
-								this.ScrollBy(Math.Min(num3, num), 0);
+								this.ScrollBy(Math.Min(availableToScroll, deltaX), 0);
 							}
 						}
 						return true;
@@ -303,13 +303,13 @@ public class ViewFlow: Android.Widget.FrameLayout
 				{
 					if (this.touchState == ViewFlow.touchStateScrolling)
 					{
-						this.mVelocityTracker.ComputeCurrentVelocity(1000, (float)this.mMaximumVelocity);
+						this.mVelocityTracker.ComputeCurrentVelocity(1000, this.mMaximumVelocity);
 						float xVelocity = this.mVelocityTracker.XVelocity;
-						if (xVelocity > (float)ViewFlow.snapVelocity && this.mCurrentScreen > 0)
+						if (xVelocity > ViewFlow.snapVelocity && this.mCurrentScreen > 0)
 						{
 							this.snapToScreen(this.mCurrentScreen - 1, true);
 						}
-						else if (xVelocity < (float)(-(float)ViewFlow.snapVelocity) && this.mCurrentScreen < this.ChildCount - 1)
+						else if (xVelocity < -ViewFlow.snapVelocity && this.mCurrentScreen < this.ChildCount - 1)
 						{
 							this.snapToScreen(this.mCurrentScreen + 1, true);
                         }
@@ -365,8 +365,8 @@ public class ViewFlow: Android.Widget.FrameLayout
 	{
 		// Rounds to the nearest page. With width 1000, ScrollX 1400 gives (1400 + 500) / 1000 = 1,
 		// and ScrollX 1600 gives 2.
-		int num = (this.ScrollX + this.screenWidth / 2) / this.screenWidth;
-		this.snapToScreen(num,isDelay);
+		int whichScreen = (this.ScrollX + this.screenWidth / 2) / this.screenWidth;
+		this.snapToScreen(whichScreen,isDelay);
 	}
 
 	private void snapToScreen(int whichScreen, bool isDelay = true)
@@ -380,10 +380,10 @@ public class ViewFlow: Android.Widget.FrameLayout
 		whichScreen = Math.Max(0, Math.Min(whichScreen, this.ChildCount - 1));
 		RENVETOUtils.WriteLine($"snapToScreen:{whichScreen}");
 		this.mNextScreen = whichScreen;
-		int num = whichScreen * this.screenWidth - this.ScrollX;
+		int delta = whichScreen * this.screenWidth - this.ScrollX;
 		// Two milliseconds per pixel, so 300 px takes 600 ms. With isDelay false the duration is
 		// 0, and the jump lands on the next ComputeScroll.
-		this.scroller.StartScroll(this.ScrollX, 0, num, 0, isDelay ? Math.Abs(num) * 2:0);
+		this.scroller.StartScroll(this.ScrollX, 0, delta, 0, isDelay ? Math.Abs(delta) * 2:0);
 		this.Invalidate();
 	}
 
@@ -415,11 +415,11 @@ public class ViewFlow: Android.Widget.FrameLayout
 	private void setVisibleView(int indexInBuffer, bool uiThread)
 	{
 		this.mCurrentScreen = Math.Max(0, Math.Min(indexInBuffer, this.ChildCount - 1));
-		int num = this.mCurrentScreen * this.screenWidth - this.scroller.CurrX;
-		this.scroller.StartScroll(this.scroller.CurrX, this.scroller.CurrY, num, 0, 0);
-		if (num == 0)
+		int delta = this.mCurrentScreen * this.screenWidth - this.scroller.CurrX;
+		this.scroller.StartScroll(this.scroller.CurrX, this.scroller.CurrY, delta, 0, 0);
+		if (delta == 0)
 		{
-			this.OnScrollChanged(this.scroller.CurrX + num, this.scroller.CurrY, this.scroller.CurrX + num, this.scroller.CurrY);
+			this.OnScrollChanged(this.scroller.CurrX + delta, this.scroller.CurrY, this.scroller.CurrX + delta, this.scroller.CurrY);
 		}
 		if (uiThread)
 		{

@@ -33,9 +33,9 @@ namespace Shared
                 // Before the view can refresh, only the base size is stored and the pager's layout
                 // parameters stay untouched.
                 if (IsCanRefresh == false) return;
-                var layout = ((Android.Views.View)realViewGroup).LayoutParameters;
+                var layout = realViewGroup.LayoutParameters;
                 layout.Height = Height;
-                ((Android.Views.View)realViewGroup).LayoutParameters = layout;
+                realViewGroup.LayoutParameters = layout;
             }
         }
         public override int Width
@@ -48,16 +48,16 @@ namespace Shared
             {
                 base.Width = value;
                 if (IsCanRefresh == false) return;
-                var layout = ((Android.Views.View)realViewGroup).LayoutParameters;
+                var layout = realViewGroup.LayoutParameters;
                 layout.Width = Width;
-                ((Android.Views.View)realViewGroup).LayoutParameters = layout;
+                realViewGroup.LayoutParameters = layout;
             }
         }
         public HorizontalPages()
         {
             viewGroup = new AndroidFrameLayout(Application.Activity, null);
             realViewGroup = new InnerHorizontalPages(Application.Activity, this);
-            ((AndroidFrameLayout)viewGroup).AddView(((InnerHorizontalPages)realViewGroup));
+            viewGroup.AddView(realViewGroup);
         }
         public void SetLeftAndRightImageView(ImageView mLeftImageView, ImageView mRightImageView)
         {
@@ -65,13 +65,13 @@ namespace Shared
             // false.
             if (mLeftImageView == null) return;
             if (mRightImageView == null) return;
-            ((InnerHorizontalPages)realViewGroup).RemoveAllViews();
+            realViewGroup.RemoveAllViews();
             LeftImageView = mLeftImageView;
-            ((InnerHorizontalPages)realViewGroup).AddView(LeftImageView.AndroidView);
+            realViewGroup.AddView(LeftImageView.AndroidView);
             LeftImageView.Parent = this;
             LeftImageView.Refresh();
             RightImageView = mRightImageView;
-            ((InnerHorizontalPages)realViewGroup).AddView(RightImageView.AndroidView);
+            realViewGroup.AddView(RightImageView.AndroidView);
             RightImageView.Parent = this;
             RightImageView.Refresh();
             IsSetLeftAndRightImageView = true;
@@ -114,7 +114,7 @@ namespace Shared
 
             view.Parent = this;
             viewList.Add(view);
-            ((InnerHorizontalPages)realViewGroup).AddView(view.AndroidView);
+            realViewGroup.AddView(view.AndroidView);
             // Children added before refresh are only attached; their Refresh calls are skipped
             // here.
             if (IsCanRefresh == false) return;

@@ -150,8 +150,8 @@ namespace Shared
         {
             view.Parent = this;
             viewList.Add(view);
-            var obj = new Android.Widget.Button(Application.Activity);
-            int d = DensityUtil.Dip2Px(5);
+            var dot = new Android.Widget.Button(Application.Activity);
+            int dotRadius = DensityUtil.Dip2Px(5);
             var gd = new Android.Graphics.Drawables.GradientDrawable();
             // The first page's dot starts highlighted; onSwitched recolours all dots once a page
             // switch is reported.
@@ -163,11 +163,11 @@ namespace Shared
             {
                 gd.SetColor(Android.Graphics.Color.Gray);
             }
-            gd.SetCornerRadius(d);
-            obj.Background = gd;
+            gd.SetCornerRadius(dotRadius);
+            dot.Background = gd;
             var lp = new LinearLayout.LayoutParams(DensityUtil.Dip2Px(10), DensityUtil.Dip2Px(10));
             lp.RightMargin = DensityUtil.Dip2Px(10);
-            androidLinearLayout.AddView(obj, lp);
+            androidLinearLayout.AddView(dot, lp);
             this.realViewGroup.AddView(view.AndroidView);
             if (IsCanRefresh == false)
             {
@@ -177,7 +177,7 @@ namespace Shared
             {
                 // Pages are placed one after another horizontally, each starting at the previous
                 // page's right edge.
-                view.X = (viewList[viewList.Count - 2].Right);
+                view.X = viewList[viewList.Count - 2].Right;
             }
             view.Refresh();
             if (this.GetType() == typeof(VerticalScrolViewLayout))
@@ -185,14 +185,14 @@ namespace Shared
                 // The -10 start gives a slack of 10 px in the total height. Filler height is the
                 // remaining viewport, e.g. viewport 800 and pages totalling 500 give a 310 px
                 // filler; zero when pages overflow.
-                int h = -10;
+                int contentHeight = -10;
                 foreach (View item in viewList)  //重新计算
                 {
-                    h += item.Height;
+                    contentHeight += item.Height;
                 }
 
                 realViewGroup.AddView(new LinearLayout(Application.Activity) { Tag = "填充" },   //垂滑视图底部放一个空的view保证能滑动下来
-                     new Android.Views.ViewGroup.LayoutParams(LinearLayout.LayoutParams.MatchParent, h < this.realViewGroup.LayoutParameters.Height ? this.realViewGroup.LayoutParameters.Height - h : 0));
+                     new Android.Views.ViewGroup.LayoutParams(LinearLayout.LayoutParams.MatchParent, contentHeight < this.realViewGroup.LayoutParameters.Height ? this.realViewGroup.LayoutParameters.Height - contentHeight : 0));
             }
             if (view is ViewGroup)
             {
@@ -223,7 +223,7 @@ namespace Shared
             realViewGroup.RemoveView(view.AndroidView);
             view.Parent = null;
             placePages();
-            (this.realViewGroup as ViewFlow).SetSelection((PageIndex));
+            (this.realViewGroup as ViewFlow).SetSelection(PageIndex);
             // When the page shown was removed and the index stays, another page is shown there:
             // its dot is lit and the change reported.
             if (index == shown && shown < viewList.Count)
@@ -265,7 +265,7 @@ namespace Shared
             // ends.
             while (0 < viewList.Count)
             {
-                (GetChildren(0))?.RemoveFromParent();
+                GetChildren(0)?.RemoveFromParent();
             }
             androidLinearLayout.RemoveAllViews();
             (this.realViewGroup as ViewFlow).SetSelection(0);

@@ -135,8 +135,7 @@ namespace Shared
                 return null;
             }
 
-            var vie = viewList[index];
-            return vie;
+            return viewList[index];
         }
 
         public class OnSelectChangeListener : Java.Lang.Object, RENVETOCoverFlowViewPager.IOnClickGalleryListener

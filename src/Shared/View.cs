@@ -33,7 +33,7 @@ namespace Shared
         /// and holding soft references, so the runtime may free a bitmap under memory pressure and
         /// the next lookup then reloads it.
         /// </summary>
-        static Java.Util.HashMap dimageCached = new Java.Util.HashMap();
+        static Java.Util.HashMap imageCache = new Java.Util.HashMap();
 
         /// <summary>
         /// The finalizer disposes the native wrapper(s). A ViewGroup whose inner group differs from
@@ -45,10 +45,10 @@ namespace Shared
             RENVETOUtils.WriteLine("=====" + this.GetType().ToString() + " " + Name);
             if (this is ViewGroup)
             {
-                ViewGroup view1 = this as ViewGroup;
-                if (view1.realViewGroup != this.AndroidView)
+                ViewGroup viewGroup = this as ViewGroup;
+                if (viewGroup.realViewGroup != this.AndroidView)
                 {
-                    view1.realViewGroup?.Dispose();
+                    viewGroup.realViewGroup?.Dispose();
                 }
             }
             AndroidView?.Dispose();
@@ -486,11 +486,11 @@ namespace Shared
             }
             int[] location = new int[2];
             targetView.GetLocationOnScreen(location);
-            int y = location[1] + 0;
-            int y2 = y + targetView.Height;
-            int x = location[0] + 0;
-            int x2 = x + targetView.Width;
-            if (yAxis >= y && yAxis <= y2 && xAxis >= x && xAxis <= x2)
+            int top = location[1];
+            int bottom = top + targetView.Height;
+            int left = location[0];
+            int right = left + targetView.Width;
+            if (yAxis >= top && yAxis <= bottom && xAxis >= left && xAxis <= right)
             {
                 return true;
             }
@@ -654,9 +654,9 @@ namespace Shared
                     key = key + AndroidView.LayoutParameters.Width + "-" + AndroidView.LayoutParameters.Height + "-";
                 }
                 key += realFilePath;
-                if (dimageCached.ContainsKey(key) && dimageCached.Get(key) != null)
+                if (imageCache.ContainsKey(key) && imageCache.Get(key) != null)
                 {
-                    Java.Lang.Ref.SoftReference softReference = (Java.Lang.Ref.SoftReference)(dimageCached.Get(key));
+                    Java.Lang.Ref.SoftReference softReference = (Java.Lang.Ref.SoftReference)(imageCache.Get(key));
                     if (softReference.Get() != null)
                         return (Android.Graphics.Drawables.Drawable)softReference.Get();
                 }
@@ -676,14 +676,14 @@ namespace Shared
                 {
                     // Replaces any stale entry, including one whose soft reference has been
                     // cleared.
-                    if (dimageCached.ContainsKey(key))
+                    if (imageCache.ContainsKey(key))
                     {
-                        dimageCached.Remove(key);
-                        dimageCached.Put(key, new Java.Lang.Ref.SoftReference(_realImg.Drawable));
+                        imageCache.Remove(key);
+                        imageCache.Put(key, new Java.Lang.Ref.SoftReference(_realImg.Drawable));
                     }
                     else
                     {
-                        dimageCached.Put(key, new Java.Lang.Ref.SoftReference(_realImg.Drawable));
+                        imageCache.Put(key, new Java.Lang.Ref.SoftReference(_realImg.Drawable));
                     }
                     return _realImg.Drawable;
                 }
@@ -975,26 +975,25 @@ namespace Shared
                 Android.Graphics.BitmapFactory.Options options = new Android.Graphics.BitmapFactory.Options();
                 options.InJustDecodeBounds = true;
                 Android.Graphics.BitmapFactory.DecodeFileDescriptor(fs.FD, null, options);
-                float width1 = options.OutWidth;
-                float height1 = options.OutHeight;
+                float imageWidth = options.OutWidth;
+                float imageHeight = options.OutHeight;
                 int inSampleSize = 1;
                 // Only the shorter side of the image is compared with the target, then rounded,
                 // e.g. a 4000x3000 image for a 500x500 target gives round(3000/500) = 6. A width
                 // or height of 0 makes this divide by zero.
-                if (height1 > height || width1 > width)
+                if (imageHeight > height || imageWidth > width)
                 {
-                    if (width1 > height1)
-                        inSampleSize = (int)Math.Round((double)(height1 / height));
+                    if (imageWidth > imageHeight)
+                        inSampleSize = (int)Math.Round(imageHeight / height);
                     else
-                        inSampleSize = (int)Math.Round((double)(width1 / width));
+                        inSampleSize = (int)Math.Round(imageWidth / width);
                 }
                 //正式读取图片
                 options.InJustDecodeBounds = false;
                 options.InSampleSize = inSampleSize;
                 // The second decode reuses the stream's descriptor after the bounds pass and reads
                 // the pixels with the chosen sample size.
-                Android.Graphics.Bitmap bitmap1 = (Android.Graphics.Bitmap)(new Java.Lang.Ref.SoftReference(Android.Graphics.BitmapFactory.DecodeFileDescriptor(fs.FD, null, options))).Get();
-                return bitmap1;
+                return (Android.Graphics.Bitmap)new Java.Lang.Ref.SoftReference(Android.Graphics.BitmapFactory.DecodeFileDescriptor(fs.FD, null, options)).Get();
             }
             catch (Exception)
             {

@@ -51,7 +51,7 @@ namespace Shared
             System.IO.StreamReader tempStreamReader = null;
             try
 	        {
-                System.IO.Stream sr = ((Android.Content.Context)Application.Activity).Assets.Open(fileName);
+                System.IO.Stream sr = Application.Activity.Assets.Open(fileName);
                 tempStreamReader = new System.IO.StreamReader(sr, encoding);
                 string lineString;
                 while ((lineString = tempStreamReader.ReadLine()) != null)
