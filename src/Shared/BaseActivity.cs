@@ -610,15 +610,7 @@ namespace Shared
         {
             // Builds the same folder tree under RootPath before any file in it is written.
             Directory.CreateDirectory(System.IO.Path.Combine(Shared.Application.RootPath, path));
-            string[] assetsFiles;
-            if (string.IsNullOrEmpty(path))
-            {
-                assetsFiles = Assets.List(path);
-            }
-            else
-            {
-                assetsFiles = Assets.List(path);
-            }
+            string[] assetsFiles = Assets.List(path);
             foreach (var item in assetsFiles)
             {
                 string lowName = item.ToLower();
@@ -717,11 +709,11 @@ namespace Shared
             mainFrameLayout.GetWindowVisibleDisplayFrame(visible);
             // Height hidden below the visible frame, mostly the soft keyboard. For example, 1920 -
             // (1100 - 0) = 820.
-            int screenHeight2 = metric.HeightPixels - (visible.Bottom - visible.Top);
+            int keyboardHeight = metric.HeightPixels - (visible.Bottom - visible.Top);
             // How far the focused field's bottom would fall under the keyboard. For example, a
             // field at 1300 with 820 covered gives 1300 + 820 - 1920 = 200, so the frame moves up
             // by 200 + 10.
-            var offset = EditText.FocusBottom + screenHeight2 - metric.HeightPixels;
+            var offset = EditText.FocusBottom + keyboardHeight - metric.HeightPixels;
             if (offset > 0)
             {
                 mainFrameLayout.SetY(TopMargin-offset-10);
@@ -730,9 +722,9 @@ namespace Shared
             {
                 mainFrameLayout.SetY(TopMargin);
             }
-            RENVETOUtils.WriteLine($"屏幕高度{mainFrameLayout.Height} 输入法高度{screenHeight2}");
+            RENVETOUtils.WriteLine($"屏幕高度{mainFrameLayout.Height} 输入法高度{keyboardHeight}");
             // 108 pixels or less of covered height is taken to mean the keyboard is closed.
-            if (screenHeight2 <= 108)
+            if (keyboardHeight <= 108)
             {
                 HideKeyboardEvent?.Invoke();
             }

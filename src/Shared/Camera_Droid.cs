@@ -29,9 +29,9 @@ namespace Shared
             isZoom = Intent.Extras.GetBoolean("IsZoom", true);
             if (Intent.Extras.GetInt("Type") == Camera.TypePicture)
             {
-                Intent intent2 = new Intent(Intent.ActionPick);
-                intent2.SetType("image/*");
-                StartActivityForResult(intent2, Camera.TypePicture);
+                Intent intent = new Intent(Intent.ActionPick);
+                intent.SetType("image/*");
+                StartActivityForResult(intent, Camera.TypePicture);
             }
             else
             {
@@ -39,8 +39,8 @@ namespace Shared
                 // is shown, the callback gets a null path and this activity finishes.
                 if (Android.OS.Environment.ExternalStorageState == Android.OS.Environment.MediaMounted)
                 {
-                    Intent it = new Intent("android.media.action.IMAGE_CAPTURE");
-                    StartActivityForResult(it, Camera.TypeCamera);
+                    Intent intent = new Intent("android.media.action.IMAGE_CAPTURE");
+                    StartActivityForResult(intent, Camera.TypeCamera);
                 }
                 else
                 {
@@ -213,9 +213,9 @@ namespace Shared
         public static void TakePicture(Action<string> callback, string fileName, bool isZoom = true)
         {
 
-            (Shared.Application.Activity as BaseActivity)?.SetCamera(obj =>
+            (Shared.Application.Activity as BaseActivity)?.SetCamera(granted =>
             {
-                if (obj)
+                if (granted)
                 {
                     _callback = callback;
                     Intent intent = new Intent(Shared.Application.Activity, typeof(CameraActivity));
@@ -236,9 +236,9 @@ namespace Shared
 
         public static void SelectPicture(Action<string> callback, string fileName, bool isZoom = true)
         {
-            (Shared.Application.Activity as BaseActivity)?.SetImagePermission(obj =>
+            (Shared.Application.Activity as BaseActivity)?.SetImagePermission(granted =>
             {
-                if (obj)
+                if (granted)
                 {
                     _fileName = fileName;
                     _callback = callback;

@@ -20,9 +20,9 @@ namespace Shared
         /// <param name="OutputYSize">截取后的照片pn轴的高度</param>
         public static void TakePicture(Action<string> callback, string fileName, int mRATIO_X = 1, int mRATIO_Y = 1, int OutputYSize = 200)
         {
-            (Application.Activity as BaseActivity)?.SetCamera(obj =>
+            (Application.Activity as BaseActivity)?.SetCamera(granted =>
             {
-                if (obj)
+                if (granted)
                 {
                     // The callback is stored in a static field, so starting a second crop before
                     // the first finishes replaces the earlier callback.
@@ -52,9 +52,9 @@ namespace Shared
         /// <param name="OutputYSize">截取后的照片pn轴的高度</param>
         public static void SelectPicture(Action<string> callback, string fileName, int mRATIO_X = 1, int mRATIO_Y = 1, int OutputYSize = 200)
         {
-            (Application.Activity as BaseActivity)?.SetImagePermission(obj =>
+            (Application.Activity as BaseActivity)?.SetImagePermission(granted =>
             {
-                if (obj)
+                if (granted)
                 {
                     RENVETOCropImageActivity.MOnCropImageeCallback = new OnCropImageeCallback(callback);
                     var mIntent = new Android.Content.Intent(Application.Activity, typeof(RENVETOCropImageActivity));

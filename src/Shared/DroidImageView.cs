@@ -20,7 +20,7 @@ namespace Shared
         internal string tempImagePath;
         byte[] imageBytes;
 
-        AndroidImageView currentButton
+        AndroidImageView currentImageView
         {
             get
             {
@@ -34,7 +34,7 @@ namespace Shared
 
         public ImageView()
         {
-            currentButton = new AndroidImageView(Application.Activity, this);
+            currentImageView = new AndroidImageView(Application.Activity, this);
         }
 
         public string ImagePath
@@ -89,7 +89,7 @@ namespace Shared
                 // the same.
                 if (!IsCanRefresh && Radius == value)
                     return;
-                currentButton.Invalidate();
+                currentImageView.Invalidate();
             }
             get
             {

@@ -187,9 +187,9 @@ namespace Shared
             tempLinearLayout = new MiddleLinearLayout(context);
             tempLinearLayout.Orientation = Orientation.Vertical;
             tempLinearLayout.SetGravity(GravityFlags.CenterHorizontal);
-            LinearLayout.LayoutParams LPtextView = new LinearLayout.LayoutParams(LMP.WrapContent, LMP.WrapContent);
+            LinearLayout.LayoutParams LPProgress = new LinearLayout.LayoutParams(LMP.WrapContent, LMP.WrapContent);
             // Progress spinner first, text below it with a 20 px top gap.
-            tempLinearLayout.AddView(this.Progress, LPtextView);
+            tempLinearLayout.AddView(this.Progress, LPProgress);
 
             textView = new Android.Widget.TextView(context);
             textView.Text = "Loading......";

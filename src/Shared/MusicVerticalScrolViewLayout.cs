@@ -19,7 +19,7 @@ namespace Shared
         public MusicVerticalScrolViewLayout()
         {
             // Layers: the scroll view holds a frame that holds realViewGroup, where the rows go.
-            viewGroup = new AndroidScrolView11(Application.Activity, this);
+            viewGroup = new AndroidMusicScrolView(Application.Activity, this);
             Android.Widget.FrameLayout baseFrameLayout = new Android.Widget.FrameLayout(Shared.Application.Activity);
             viewGroup.AddView(baseFrameLayout);
 
@@ -215,11 +215,11 @@ namespace Shared
 
         }
 
-        internal class AndroidScrolView11 : ScrollView, GestureDetector.IOnGestureListener
+        internal class AndroidMusicScrolView : ScrollView, GestureDetector.IOnGestureListener
         {
             private MusicVerticalScrolViewLayout _view;
             private GestureDetector mGesture;
-            public AndroidScrolView11(Context context, MusicVerticalScrolViewLayout view) : base(context)
+            public AndroidMusicScrolView(Context context, MusicVerticalScrolViewLayout view) : base(context)
             {
                 _view = view;
 

@@ -56,18 +56,18 @@ namespace Shared
             {
                 Alpha = 1,
             };
-            mainLinarLayout = new Android.Widget.FrameLayout(Application.Activity)
+            mainFrameLayout = new Android.Widget.FrameLayout(Application.Activity)
             {
                 Alpha = 1
             };
             // Children added through this ViewGroup go to the main content frame, not the drawer
             // menu.
-            realViewGroup = mainLinarLayout;
+            realViewGroup = mainFrameLayout;
 
             var lp = new DrawerLayout.LayoutParams(Android.Views.ViewGroup.LayoutParams.MatchParent, Android.Views.ViewGroup.LayoutParams.MatchParent);
             // The main content must be added before the drawer; DrawerLayout treats the first
             // child as content and Gravity marks the drawer.
-            androidDrawerLayout.AddView(mainLinarLayout, lp);//设置主体内容的布局
+            androidDrawerLayout.AddView(mainFrameLayout, lp);//设置主体内容的布局
 
             // The menu is as wide as the current screen width and fills the full height.
             var rp = new DrawerLayout.LayoutParams(Application.CurrentWidth, Android.Views.ViewGroup.LayoutParams.MatchParent);
@@ -158,7 +158,7 @@ namespace Shared
         }
 
         private LinearLayout leftLinarLayout;
-        private Android.Widget.FrameLayout mainLinarLayout;
+        private Android.Widget.FrameLayout mainFrameLayout;
         private AndroidDrawerLayout androidDrawerLayout;
 
         #endregion

@@ -12,8 +12,8 @@ namespace Shared.Other
 {
     class ServerHandler : Thread
     {
-        BufferedReader in1;
-        PrintWriter out1;
+        BufferedReader reader;
+        PrintWriter writer;
         string documentRoot;
         Android.Content.Context context;
         Socket toClient;
@@ -34,11 +34,11 @@ namespace Shared.Other
                 /*
                  * Ermitteln, was gesendet wurde
                  */
-                in1 = new BufferedReader(new InputStreamReader(toClient.InputStream));
+                reader = new BufferedReader(new InputStreamReader(toClient.InputStream));
 
                 while (true)
                 {
-                    string s = in1.ReadLine().Trim();
+                    string s = reader.ReadLine().Trim();
                     if (s == "")
                         break;
                     if (s.Substring(0,3) == "GET")
@@ -64,12 +64,12 @@ namespace Shared.Other
             /*
              * Ermitteln ob ein Dokument, oder ein Tasker-Befehl gesendet wurde.
              */
-            Matcher m1 = Pattern.Compile("tasker/(.+)").Matcher(dokument);
-            if (m1.Matches())
+            Matcher matcher = Pattern.Compile("tasker/(.+)").Matcher(dokument);
+            if (matcher.Matches())
             {
                 try
                 {
-                    dokument = URLDecoder.Decode(m1.Group(1),"UTF-8");
+                    dokument = URLDecoder.Decode(matcher.Group(1),"UTF-8");
                     sendTasker(dokument);
                 }
                 catch (Java.IO.UnsupportedEncodingException e)
@@ -145,10 +145,10 @@ namespace Shared.Other
             h = h.Replace("%length%", text.Length.ToString());
             try
             {
-                out1 = new PrintWriter(toClient.OutputStream, true);
-                out1.Print(h);
-                out1.Print(text);
-                out1.Flush();
+                writer = new PrintWriter(toClient.OutputStream, true);
+                writer.Print(h);
+                writer.Print(text);
+                writer.Flush();
                 com.renveto.on.Server.remove(toClient);
                 toClient.Close();
             }
@@ -243,10 +243,10 @@ namespace Shared.Other
                     documentText = getHeaderBase();
                     documentText = documentText.Replace("%code%", "404 File not found");
                     documentText = documentText.Replace("%length%", "404 - File not Found".Length.ToString());
-                    out1 = new PrintWriter(toClient.OutputStream, true);
-                    out1.Print(documentText);
-                    out1.Print("404 - File not Found");
-                    out1.Flush();
+                    writer = new PrintWriter(toClient.OutputStream, true);
+                    writer.Print(documentText);
+                    writer.Print("404 - File not Found");
+                    writer.Flush();
                 }
                 com.renveto.on.Server.remove(toClient);
                 toClient.Close();

@@ -38,12 +38,12 @@ namespace com.renveto.on
 				{
 					// Blocks until a client connects; closing the listener makes it throw, which
 					// lets the loop re-check running.
-					Java.Net.Socket lhs = listener.Accept();
+					Java.Net.Socket client = listener.Accept();
 					// The list is static and handlers call remove from their own threads, so it is
 					// locked, and the socket is listed before its handler starts.
-					lock (clientList) clientList.Add (lhs);
-					var t = new Shared.Other.ServerHandler(documentRoot, context, lhs);
-					t.Start();
+					lock (clientList) clientList.Add (client);
+					var handler = new Shared.Other.ServerHandler(documentRoot, context, client);
+					handler.Start();
 				}
 				catch (System.Exception e)
 				{
