@@ -559,7 +559,7 @@ public class ViewFlow: Android.Widget.FrameLayout
 
         // OnOverScrolled is not called below API level 9, so there the edge state is worked out
         // from ScrollY.
-        if (((int)Build.VERSION.SdkInt) < 9)
+        if (Build.VERSION.SdkInt < BuildVersionCodes.Gingerbread)
         {
 
             if (ScrollY == 0)

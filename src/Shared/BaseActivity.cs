@@ -123,12 +123,12 @@ namespace Shared
         }
         public static void HideVirtualButtons(Android.App.Activity activity)
         {
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 19)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
             {
                 // Needs API 19 or later because ImmersiveSticky is only defined from KitKat.
                 // LightStatusBar needs 23 or later.
                 var visiableFlag = SystemUiFlags.Fullscreen | SystemUiFlags.LayoutFullscreen | SystemUiFlags.LayoutHideNavigation | SystemUiFlags.ImmersiveSticky ;
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 23&& Shared.Application.IsStatusBarBlack)
+                if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M&& Shared.Application.IsStatusBarBlack)
                 {
                     visiableFlag |= SystemUiFlags.LightStatusBar;
                 }
@@ -146,7 +146,7 @@ namespace Shared
             imageAction = action;
             // Before API 23 permissions are granted at install time, so the callback gets true at
             // once. Both storage permissions are asked together.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23 && (CheckSelfPermission(Android.Manifest.Permission.WriteExternalStorage) == Permission.Denied || CheckSelfPermission(Android.Manifest.Permission.ReadExternalStorage) == Permission.Denied))
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M && (CheckSelfPermission(Android.Manifest.Permission.WriteExternalStorage) == Permission.Denied || CheckSelfPermission(Android.Manifest.Permission.ReadExternalStorage) == Permission.Denied))
             {
                 // This uses the shared code 255. In OnRequestPermissionsResult only the
                 // WriteExternalStorage result decides this callback.
@@ -162,7 +162,7 @@ namespace Shared
         public void SetCamera(Action<bool> action)
         {
             cameraAction = action;
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23 && CheckSelfPermission(Android.Manifest.Permission.Camera) == Permission.Denied)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M && CheckSelfPermission(Android.Manifest.Permission.Camera) == Permission.Denied)
             {
                 this.RequestPermissions(new string[]{
                         Android.Manifest.Permission.Camera}, 255);
@@ -183,7 +183,7 @@ namespace Shared
         public void SetPhoneState(Action<bool> action)
         {
             readPhoneStateAction = action;
-            if (23<=(int)Android.OS.Build.VERSION.SdkInt)
+            if (BuildVersionCodes.M<=Android.OS.Build.VERSION.SdkInt)
             {
                 if (CheckSelfPermission(Android.Manifest.Permission.ReadPhoneState) == Permission.Denied|| 
                     CheckSelfPermission(Android.Manifest.Permission.CallPhone) == Permission.Denied||
@@ -227,7 +227,7 @@ namespace Shared
         public void ReadWriteContact(Action<bool> action)
         {
             readWriteContactAction = action;
-            if (23 <= (int)Android.OS.Build.VERSION.SdkInt)
+            if (BuildVersionCodes.M <= Android.OS.Build.VERSION.SdkInt)
             {
                 if (CheckSelfPermission(Android.Manifest.Permission.ReadContacts) == Permission.Denied || CheckSelfPermission(Android.Manifest.Permission.WriteContacts) == Permission.Denied || CheckSelfPermission(Android.Manifest.Permission.GetAccounts) == Permission.Denied)
                 {
@@ -252,7 +252,7 @@ namespace Shared
         public void AudioRecord(Action<bool> action)
         {
             audioRecordAction = action;
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23 && CheckSelfPermission(Android.Manifest.Permission.RecordAudio) == Permission.Denied)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M && CheckSelfPermission(Android.Manifest.Permission.RecordAudio) == Permission.Denied)
             {
                 this.RequestPermissions(new string[]{
                         Android.Manifest.Permission.RecordAudio}, 255);
@@ -292,7 +292,7 @@ namespace Shared
         public void SetGPSLocationPermission(Action<bool> action)
         {
             gpsLocationAction = action;
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23 && CheckSelfPermission(Android.Manifest.Permission.AccessCoarseLocation) == Permission.Denied || (int)Android.OS.Build.VERSION.SdkInt >= 23 && CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Denied)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M && CheckSelfPermission(Android.Manifest.Permission.AccessCoarseLocation) == Permission.Denied || Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M && CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Permission.Denied)
             {
                 this.RequestPermissions(new string[]{
                         Android.Manifest.Permission.AccessFineLocation,
@@ -352,7 +352,7 @@ namespace Shared
         public void SetContactsPermission(Action<bool> action)
         {
             contactsAction = action;
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 23 && CheckSelfPermission(Android.Manifest.Permission.ReadContacts) == Permission.Denied)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.M && CheckSelfPermission(Android.Manifest.Permission.ReadContacts) == Permission.Denied)
             {
                 this.RequestPermissions(new string[]{
                         Android.Manifest.Permission.ReadContacts}, 254);

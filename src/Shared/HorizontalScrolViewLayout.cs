@@ -8,10 +8,9 @@ namespace Shared
     public static class LayoutParams
     {
         /// <summary>
-        /// This is the bit pattern of int.MinValue. It is a separate constant from Android's
-        /// MATCH_PARENT (-1).
+        /// A separate constant from Android's MATCH_PARENT (-1).
         /// </summary>
-        public static readonly int MatchParent = -2147483648;
+        public static readonly int MatchParent = int.MinValue;
     }
 
     /// <summary>

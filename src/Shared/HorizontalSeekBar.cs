@@ -31,7 +31,7 @@ namespace Shared
         /// ignored, so incoming updates do not fight the user's finger.
         /// </summary>
         public int DelayTime = 100;
-        public DateTime delayDateTime = new DateTime(1, 1, 1, 0, 0, 0);
+        public DateTime delayDateTime = DateTime.MinValue;
 
         public Action<View, int> ProgressChanged;
 
@@ -116,7 +116,7 @@ namespace Shared
                 var pos = (int)(((double)androidHorizonetalSeekBar.Progress / androidHorizonetalSeekBar.Max) * (Width -
                    thumbButton.LayoutParameters.Width));
                 progressImageView.LayoutParameters.Width = pos +
-                    (int)thumbButton.LayoutParameters.Width / 2;
+                    thumbButton.LayoutParameters.Width / 2;
                 var layoutPar = thumbButton.LayoutParameters as Android.Widget.FrameLayout.LayoutParams;
                 layoutPar.LeftMargin = pos;
                 thumbButton.LayoutParameters = layoutPar;
@@ -138,7 +138,7 @@ namespace Shared
             }
         }
 
-        public DateTime dateTime = new DateTime(1, 1, 1, 0, 0, 0);
+        public DateTime dateTime = DateTime.MinValue;
         public Boolean IsCanMove = true;
         internal override bool TouchEvent(MotionEvent e)
         {
@@ -157,15 +157,15 @@ namespace Shared
                 case MotionEventActions.Down:
                     // The minimum DateTime is the marker for "no drag timing started". The first
                     // Move replaces it with the current time.
-                    dateTime = new DateTime(1, 1, 1, 0, 0, 0);
+                    dateTime = DateTime.MinValue;
                     break;
                 case MotionEventActions.Move:
-                    if (dateTime == new DateTime(1, 1, 1, 0, 0, 0))
+                    if (dateTime == DateTime.MinValue)
                         dateTime = DateTime.Now;
                     setValue(e.GetX());
                     break;
                 case MotionEventActions.Up:
-                    dateTime = new DateTime(1, 1, 1, 0, 0, 0);
+                    dateTime = DateTime.MinValue;
                     // Up clears the timer before setValue, so the final position always passes the
                     // SleepTime check and gets reported.
                     setValue(e.GetX());
@@ -260,7 +260,7 @@ namespace Shared
             var pos = (int)(((double)androidHorizonetalSeekBar.Progress / androidHorizonetalSeekBar.Max) * (Width -
                 thumbButton.LayoutParameters.Width));
             progressImageView.LayoutParameters.Width = pos +
-                (int)thumbButton.LayoutParameters.Width / 2;
+                thumbButton.LayoutParameters.Width / 2;
             var layoutPar = thumbButton.LayoutParameters as Android.Widget.FrameLayout.LayoutParams;
             layoutPar.LeftMargin = pos;
             thumbButton.LayoutParameters = layoutPar;
@@ -268,7 +268,7 @@ namespace Shared
             // A report is considered when the value changed, when the previous value was at either
             // end, or when no drag timing has started. So the end values and the final Up are
             // reported even without a change.
-            if (value != androidHorizonetalSeekBar.Progress || value == 0 || value == Max || this.dateTime == new DateTime(1, 1, 1, 0, 0, 0))
+            if (value != androidHorizonetalSeekBar.Progress || value == 0 || value == Max || this.dateTime == DateTime.MinValue)
             {
                 if (ProgressChanged != null)
                 {
@@ -276,7 +276,7 @@ namespace Shared
                     // then clears the timer and restarts the DelayTime window.
                     if (SleepTime < (DateTime.Now - this.dateTime).TotalMilliseconds)
                     {
-                        this.dateTime = new DateTime(1, 1, 1, 0, 0, 0);
+                        this.dateTime = DateTime.MinValue;
                         delayDateTime = DateTime.Now;
                         ProgressChanged(this, androidHorizonetalSeekBar.Progress);
                     }

@@ -22,15 +22,15 @@ namespace Shared
             // Reads the SSID from WifiManager on API 26 and below and on API 28 and above. Only
             // API 27 (OMr1) reads it from the active network's ExtraInfo.
             if (
-                (int)Build.VERSION.SdkInt <= 26 
-                || (int)Build.VERSION.SdkInt >= 28
+                Build.VERSION.SdkInt <= BuildVersionCodes.O 
+                || Build.VERSION.SdkInt >= BuildVersionCodes.P
                 )
             {
                 var mWifiManager = (WifiManager)activity.ApplicationContext.GetSystemService(Context.WifiService);
                 if (mWifiManager != null)
                 {
                     var info = mWifiManager.ConnectionInfo;
-                    if ((int)Build.VERSION.SdkInt < 19)
+                    if (Build.VERSION.SdkInt < BuildVersionCodes.Kitkat)
                     {
                         return info.SSID;
                     }

@@ -93,7 +93,7 @@ namespace Shared
                     {
                         Android.Widget.TextView view = new Android.Widget.TextView(Application.Activity);
                         view.SetBackgroundColor(new Android.Graphics.Color(221, 221, 221));
-                        tempBottomLayout.AddView(view, new Android.Views.ViewGroup.LayoutParams(-1, DensityUtil.Dip2Px(1)));
+                        tempBottomLayout.AddView(view, new Android.Views.ViewGroup.LayoutParams(Android.Views.ViewGroup.LayoutParams.MatchParent, DensityUtil.Dip2Px(1)));
                     }
                 }
 

@@ -571,7 +571,7 @@ namespace Shared
                                 AndroidView.Animation = new RotateAnimation(0.0f, 359f, Width / 2f, Height / 2f)
                                 {
                                     Duration = 16000,
-                                    RepeatCount = -1,
+                                    RepeatCount = Animation.Infinite,
                                 };
                                 AndroidView.Animation.StartNow();
                             }
@@ -916,7 +916,7 @@ namespace Shared
         public void SetViewShadow(bool bShow, float mOffsetY = 5)
         {
             // Elevation exists only from API 21; on older systems the call does nothing.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 AndroidView.Elevation = bShow ? Dip2Px(mOffsetY) : 0;
             }

@@ -84,7 +84,7 @@ namespace Shared
                 }
                 int groupHeight = realViewGroup.LayoutParameters.Height;
                 realViewGroup.AddView(new Android.Widget.LinearLayout(Application.Activity) { Tag = "填充" },
-                    new Android.Views.ViewGroup.LayoutParams(-1, contentHeight < groupHeight ? groupHeight - contentHeight : 0));
+                    new Android.Views.ViewGroup.LayoutParams(Android.Views.ViewGroup.LayoutParams.MatchParent, contentHeight < groupHeight ? groupHeight - contentHeight : 0));
             }
 
             addParentToAllSubViews(view);

@@ -8,6 +8,7 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
+        Gingerbread = 9,
         Kitkat = 19,
         Lollipop = 21,
         M = 23,

@@ -930,6 +930,7 @@ namespace Android.Views.Animations
     /// <summary>Kept with its values; nothing moves.</summary>
     public class Animation : Java.Lang.Object
     {
+        public const int Infinite = -1;
         public long Duration { get; set; }
         public int RepeatCount { get; set; }
         public bool HasStarted { get; private set; }
