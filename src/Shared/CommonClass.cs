@@ -200,9 +200,7 @@ namespace Shared
             {
                 for (int i = 0; i < pinfo.Count; i++)
                 {
-
-                    string pn = pinfo[i].PackageName;
-                    pName.Add(pn);
+                    pName.Add(pinfo[i].PackageName);
                 }
             }
             return pName.Contains(packageName);

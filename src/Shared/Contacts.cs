@@ -16,7 +16,7 @@ namespace Shared
 
         public static void Open()
         {
-            var currentActivity = (Application.Activity) as BaseActivity;
+            var currentActivity = Application.Activity as BaseActivity;
             currentActivity.SetContactsPermission(x =>
             {
                 if (x)
